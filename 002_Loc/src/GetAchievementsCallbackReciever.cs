@@ -1,0 +1,62 @@
+using UnityEngine;
+using System;
+
+using UnityEngine.SocialPlatforms;
+
+public class AchievementResponce {
+	public bool isUnlocked;
+	public string achievementID;
+	public int progress;
+}
+
+public class GetAchievementsCallbackReciever : MonoBehaviour {
+
+	/// <summary>
+	/// Capacity for achievement replies; the array below is sized with the same literal, so the two
+	/// must change together.
+	/// </summary>
+	private const int numberOfAchievements = 85;
+	private int addedAchievements = 0;
+
+	private Action<IAchievement[]> onCallbackReceived = delegate {};
+	Achievement[] achievements = new Achievement[85];
+	
+	void Start () {
+		DontDestroyOnLoad(this);
+	}
+	
+	public void AddCallBackReciever(Action<IAchievement[]> callback)
+	{
+		Debug.Log ("AddCallBackReciever");
+		onCallbackReceived += callback;
+	}
+	
+	/// <summary>
+	/// Each native reply carries one achievement, and the whole array, unfilled slots still null,
+	/// goes to the callbacks after every reply.
+	/// </summary>
+	public void CallbackRecieved(string response)
+	{
+		Debug.Log ("GetAchievementsCallbackReciever CallbackRecieved: " + response);
+
+		AchievementResponce achievementResponce = LitJson.JsonMapper.ToObject<AchievementResponce> (response);
+
+		Achievement currentAchievement = new Achievement ();
+		// Only locked or unlocked is kept, so percentCompleted is either 0 or 100 and the progress
+		// field is ignored.
+		if (achievementResponce.isUnlocked == true) {
+			currentAchievement.percentCompleted = 100;
+		} else {
+			currentAchievement.percentCompleted = 0;
+		}
+		currentAchievement.id = achievementResponce.achievementID;
+
+		// An 86th reply to the same receiver runs past the array end and throws.
+		achievements [addedAchievements] = currentAchievement;
+		Debug.Log ("CallbackRecieved addedAchievements: " + addedAchievements);
+		addedAchievements++;
+
+		Debug.Log ("CallbackRecieved call -> onCallbackReceived");
+		onCallbackReceived(achievements);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ScreenFont {
+    /// <summary>
+    /// Only one font; zero stays unnamed.
+    /// </summary>
+    Eurostile50 = 1,
+}

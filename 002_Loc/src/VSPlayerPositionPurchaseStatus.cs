@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class VSPlayerPositionPurchaseStatus {
+
+	public string playerPosition;
+	public bool isPurchased;
+}
