@@ -53,7 +53,7 @@ public class Achievement : MonoBehaviour, IAchievement {
         throw new System.NotImplementedException("Achievement should override DoInit");
     }
 
-	public void ReportProgress( Action<bool> callback) {
+	public void ReportProgress( Action<bool> callback = null) {
 
         // The count is cached locally before reporting, so progress survives a failed report.
         PlayerPrefs.SetInt(id, currentConditionCount);

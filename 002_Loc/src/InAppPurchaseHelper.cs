@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LitJson;
 
-public delegate void GetAvailableInAppProductsCompletedEventHandler(object sender, GetAvailableInAppProductsEventArgs args);
-public delegate void InAppProductTransactionCompletedEventHandler(object sender, InAppTransactionEventArgs args);
-public delegate void CanMakePaymentsCompletedEventHandler(object sender, CanMakePaymentEventArgs args);
-public delegate void GetPendingTransactionsCompletedEventHandler(object sender, GetPendingTransactionEventArgs args);
-public delegate void AllPurchasesRestoredEventHandler(object sender, AllPurchasesRestoredEventArgs args);
-public delegate void InAppProductConsumeFinishedEventHandler(object sender, InAppProductConsumeFinishedEventArgs args);
 
 public class InAppPurchaseHelper: MonoBehaviour
 {

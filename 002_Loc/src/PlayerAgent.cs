@@ -229,7 +229,7 @@ public class PlayerAgent : MonoBehaviour, IAgent {
 	/// </summary>
 	public virtual void Init() {
 		_tree = new Tree[1];
-		_tree[0] = BLPlayerBehavior.InstantiateTree(BLPlayerBehavior.TreeType.BaseTree, this);
+		_tree[0] = BLPlayerBehavior.InstantiateTree(BLPlayerBehavior.TreeType.Player, this);
 		
 		if (_timer == null) {
 			_timer = new PausableTimer();

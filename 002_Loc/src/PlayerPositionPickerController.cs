@@ -323,7 +323,7 @@ public class PlayerPositionPickerController : MonoBehaviour
 		{
 			if(positionCode == "LB" || AppController.GetSharedInstance().GameState.PlayerPositionPurchaseStatus.IsPurchased)
 			{
-				AudioController.GetSharedInstance().PlaySFXAudioClip(AudioClipItem.ChoosePosition);
+				AudioController.GetSharedInstance().PlaySFXAudioClip(AudioClipItem.ChoosePosition, false);
 				StartCoroutine(PlayPositionPickedAnimation(playerPosition));
 			}
 			else

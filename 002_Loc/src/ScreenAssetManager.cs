@@ -112,7 +112,7 @@ public class ScreenAssetManager  : MonoBehaviour {
 
     
 		// Indicates how many unique atlases need to be created for the given screen
-		public IEnumerator LoadAssetsForScreen( UIScreen uiScreen, int numberOfAtlases, bool useAssetBundle = false ) {
+		public IEnumerator LoadAssetsForScreen( UIScreen uiScreen, int numberOfAtlases = 1, bool useAssetBundle = false ) {
 
                   // Only these three screens are reference counted. Every other screen is unloaded
                   // unconditionally.

@@ -29,7 +29,7 @@ public class SplashSceneController : MonoBehaviour
     private IEnumerator ShowSplash()
     {
         // Load the splash art before activating the screen, so it never shows without its art.
-        yield return StartCoroutine(_assetManager.LoadAssetsForScreen(UIScreen.Splash, numberOfCopies: 1));
+        yield return StartCoroutine(_assetManager.LoadAssetsForScreen(UIScreen.Splash, numberOfAtlases: 1));
         SplashScreen.SetActive(true);
         yield return new WaitForSeconds(0.5f);
         SceneNavigationEventArgs eventArgs = new SceneNavigationEventArgs();
