@@ -113,10 +113,10 @@ public class AchievementsController : MonoBehaviour {
             // throws KeyNotFoundException.
             _achievements[ achievement.id ].percentCompleted = achievement.percentCompleted;
 
-            // Keeps the higher of the local and server progress. The product is truncated: with 10
-            // conditions and 0.35 it gives 3.
-            if ( (int)(_achievements[ achievement.id ].conditionCount * achievement.percentCompleted) > _achievements[achievement.id].currentConditionCount  ) {
-                _achievements[achievement.id].currentConditionCount =  (int)(_achievements[ achievement.id ].conditionCount * achievement.percentCompleted);
+            // Keeps the higher of the local and server progress. The percentage runs from 0 to 100
+            // and the product is truncated: with 10 conditions and 35 it gives 3.
+            if ( (int)(_achievements[ achievement.id ].conditionCount * achievement.percentCompleted / 100) > _achievements[achievement.id].currentConditionCount  ) {
+                _achievements[achievement.id].currentConditionCount =  (int)(_achievements[ achievement.id ].conditionCount * achievement.percentCompleted / 100);
             }
         }
 

@@ -37,7 +37,7 @@ public class AppController : MonoBehaviour
         _gameSettings = PersistenceManager.GetGameSettings();
 
         _gameState = new GameState();
-        _gameState.PlayerPositionPurchaseStatus = PersistenceManager.GetPlayerPositionPurchaseStatus();
+        _gameState.PlayerPositionPurchaseStatus = PersistenceManager.GetPlayerPositionPurchaseStatus() ?? _gameState.PlayerPositionPurchaseStatus;
         _gameState.DoubleOrNothingModeScore = PersistenceManager.GetScoreData();
 
         _sharedInstance = this;

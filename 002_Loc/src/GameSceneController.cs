@@ -250,7 +250,7 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
         }
         if (_gameState.CurrentSimulationMode == SimulationMode.BestOutOf10)
         {
-            AnalyticsController.instance.LogScreen("practice_mode");
+            AnalyticsController.instance.LogScreen("best_out_of_10_mode");
         }
 
         if (_gameState.CurrentSimulationMode == SimulationMode.DoubleOrNothing)
@@ -575,7 +575,7 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
         // The counter goes up once per result dialog; with count % 4 == 1 the purchase prompt
         // comes on dialogs 1, 5, 9, ... for players without the position purchase.
         bool show_purchase = (timesPopupShown % 4 == 1);
-        PlayerPositionPurchaseStatus purchaseStatus = PersistenceManager.GetPlayerPositionPurchaseStatus();
+        PlayerPositionPurchaseStatus purchaseStatus = _appController.GameState.PlayerPositionPurchaseStatus;
         if (show_purchase && !purchaseStatus.IsPurchased)
         {
             LogAgregator.Log("Show purchaseController");

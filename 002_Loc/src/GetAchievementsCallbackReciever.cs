@@ -32,8 +32,8 @@ public class GetAchievementsCallbackReciever : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each native reply carries one achievement, and the whole array, unfilled slots still null,
-	/// goes to the callbacks after every reply.
+	/// Each native reply carries one achievement; the whole array goes to the callbacks once the
+	/// last one has replied.
 	/// </summary>
 	public void CallbackRecieved(string response)
 	{
@@ -56,7 +56,10 @@ public class GetAchievementsCallbackReciever : MonoBehaviour {
 		Debug.Log ("CallbackRecieved addedAchievements: " + addedAchievements);
 		addedAchievements++;
 
-		Debug.Log ("CallbackRecieved call -> onCallbackReceived");
-		onCallbackReceived(achievements);
+		// The callbacks get the array once, when every achievement has replied.
+		if (addedAchievements == numberOfAchievements) {
+			Debug.Log ("CallbackRecieved call -> onCallbackReceived");
+			onCallbackReceived(achievements);
+		}
 	}
 }

@@ -412,7 +412,6 @@ public class InAppPurchaseHelper: MonoBehaviour
                     {
                         Debug.Log("InAppPurchaseHelpe->OnInAppTransactionComplete #5");
 
-                        this.OnInAppProductTransactionCompleted(eventArgs);
                         PersistenceManager.SaveInAppTransaction(transactionData);
                     }
 

@@ -158,9 +158,8 @@ public class PlayerController : MonoBehaviour
 		
 		Vector3 location = _courtHelper.GetFloorPosition(Team.CourtSide, normalizedPosition);
 		
-		// Vector2.Distance on Vector3 values keeps only x and y, so this measures the step in the
-		// x/y plane, not along the floor's x/z.
-		Distance += Vector2.Distance(transform.position, location);
+		// The step along the floor's x/z.
+		Distance += Vector3.Distance(transform.position, location);
 		
 		transform.position = location;
 	}

@@ -118,14 +118,14 @@ public abstract class UITweener : MonoBehaviour
     public float delay;
     float _factor;
     float _direction = 1f;
-    float _started = -1f;
+    float _startTime = -1f;
 
     public float tweenFactor { get { return _factor; } set { _factor = Mathf.Clamp01(value); Sample(_factor); } }
 
     void Update()
     {
-        if (_started < 0) _started = Time.time;
-        if (Time.time < _started + delay) return;
+        if (_startTime < 0) _startTime = Time.time;
+        if (Time.time < _startTime + delay) return;
         _factor = duration > 0 ? Mathf.Clamp01(_factor + _direction * Time.deltaTime / duration) : (_direction > 0 ? 1 : 0);
         Sample(_factor);
         if ((_direction > 0 && _factor >= 1) || (_direction < 0 && _factor <= 0)) enabled = false;
@@ -145,7 +145,7 @@ public abstract class UITweener : MonoBehaviour
     public void Play(bool forward)
     {
         _direction = forward ? 1f : -1f;
-        _started = Time.time;
+        _startTime = Time.time;
         enabled = true;
     }
     public void Play() { Play(true); }
@@ -153,7 +153,7 @@ public abstract class UITweener : MonoBehaviour
     public void PlayReverse() { Play(false); }
     public void ResetToBeginning()
     {
-        _started = -1f;
+        _startTime = -1f;
         tweenFactor = _direction < 0 ? 1f : 0f;
     }
 }

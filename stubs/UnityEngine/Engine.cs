@@ -81,6 +81,9 @@ namespace UnityEngine
         internal static void Register(GameObject go) { _objects.Add(go); }
         internal static GameObject[] LiveObjects() { return _objects.Where(g => !g._destroyed).ToArray(); }
 
+        /// <summary>Every live GameObject of the scene (not prefabs), active or not.</summary>
+        public static GameObject[] AllGameObjects() { return LiveObjects(); }
+
         /// <summary>Destroys everything and clears the clock: a fresh player for the next run.</summary>
         public static void Reset()
         {
@@ -89,6 +92,7 @@ namespace UnityEngine
             _deferDepth = 0; _pendingLevel = -1; _fixedTime = 0;
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
             Errors.Clear();
+            Debug.Lines.Clear();
             Input.Clear();
             Resources.Clear();
         }
@@ -135,7 +139,7 @@ namespace UnityEngine
         /// else a new child GameObject named after the field holding a new component; a blank
         /// GameObject; a blank asset; an empty string, array or list.
         /// </summary>
-        static void FillSerializedFields(MonoBehaviour mb)
+        public static void FillSerializedFields(MonoBehaviour mb)
         {
             for (Type t = mb.GetType(); t.Assembly != StubAssembly; t = t.BaseType)
                 foreach (var f in t.GetFields(Members))
@@ -363,10 +367,11 @@ namespace UnityEngine
             catch (TargetInvocationException e) { LogException(e.InnerException); return null; }
         }
 
-        internal static void LogException(Exception e)
+        public static void LogException(Exception e)
         {
             Errors.Add(e);
-            Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            var frames = (e.StackTrace ?? "").Split('\n').Where(l => !l.Contains(" System.") && !l.Contains("InvokeStub_")).Take(4);
+            Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", frames));
         }
 
         // ---- coroutines ---------------------------------------------------------------------
