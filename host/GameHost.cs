@@ -118,7 +118,7 @@ public static class GameHost
 
     static void Swipe(float dx, float dy)
     {
-        const int steps = 10;
+        const int steps = 30;
         Touch(TouchPhase.Began, Vector2.zero);
         for (int i = 0; i < steps; i++) Touch(TouchPhase.Moved, new Vector2(dx / steps, dy / steps));
         Touch(TouchPhase.Ended, Vector2.zero);

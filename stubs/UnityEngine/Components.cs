@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -110,11 +111,13 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField] Material _material;
+        Material _instance;
         public bool enabled { get; set; } = true;
         public bool castShadows { get; set; } = true;
         public bool receiveShadows { get; set; } = true;
         public Material sharedMaterial { get { return _material ?? (_material = new Material()); } set { _material = value; } }
-        public Material material { get { return sharedMaterial; } set { _material = value; } }
+        /// <summary>This renderer's own copy of the shared material, made on first use.</summary>
+        public Material material { get { return _instance ?? (_instance = new Material(sharedMaterial)); } set { _instance = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -169,24 +172,46 @@ namespace UnityEngine
         public LightShadows shadows { get; set; }
     }
 
-    /// <summary>Keeps the parameters that the game sets, its speed and the state played.</summary>
-    public class Animator : Behaviour
+    /// <summary>
+    /// Keeps the parameters that the game sets, its speed and the state played. The clips' curves
+    /// are art and are not here: a curve parameter the game reads answers 0. The clips' animation
+    /// events are: while a bool parameter (a state) that the game set stays true, each event given
+    /// for that state is sent to the GameObject when the state has run for the event's time.
+    /// </summary>
+    public class Animator : MonoBehaviour
     {
         readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
+        readonly Dictionary<string, float> _stateTime = new Dictionary<string, float>();
+        [SerializeField] List<KeyValuePair<string, KeyValuePair<string, float>>> _events = new List<KeyValuePair<string, KeyValuePair<string, float>>>();
         public float speed { get; set; } = 1f;
+
+        /// <summary>An animation event of the state's clip: the method sent and the seconds into the state.</summary>
+        public void AddEvent(string state, string method, float time)
+        {
+            _events.Add(new KeyValuePair<string, KeyValuePair<string, float>>(state, new KeyValuePair<string, float>(method, time)));
+        }
+
+        void Update()
+        {
+            foreach (string state in _events.Select(e => e.Key).Distinct().ToList())
+            {
+                if (!GetBool(state)) { _stateTime.Remove(state); continue; }
+                float before;
+                _stateTime.TryGetValue(state, out before);
+                float after = before + Time.deltaTime * speed;
+                _stateTime[state] = after;
+                foreach (var e in _events.Where(e => e.Key == state && e.Value.Value > before && e.Value.Value <= after).ToList())
+                    gameObject.SendMessage(e.Value.Key, null, SendMessageOptions.DontRequireReceiver);
+            }
+        }
 
         T Get<T>(string name) { object v; return _parameters.TryGetValue(name, out v) ? (T)v : default(T); }
         public void SetFloat(string name, float value) { _parameters[name] = value; }
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetBool(string name, bool value) { _parameters[name] = value; }
         public bool GetBool(string name) { return Get<bool>(name); }
-        public void SetInteger(string name, int value) { _parameters[name] = value; }
-        public int GetInteger(string name) { return Get<int>(name); }
-        public void SetTrigger(string name) { _parameters[name] = true; }
         public string CurrentState { get; private set; }
         public void Play(string stateName) { CurrentState = stateName; }
-        public void Play(string stateName, int layer) { CurrentState = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; }
     }
 
     public static class GUI

@@ -47,7 +47,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<float, Object>> _toDestroy = new List<KeyValuePair<float, Object>>();
         static readonly List<MonoBehaviour> _deferred = new List<MonoBehaviour>();
         static readonly List<Action> _posted = new List<Action>();
-        static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<int, KeyValuePair<string, Action>> _scenes = new Dictionary<int, KeyValuePair<string, Action>>();
         static int _deferDepth;
         static int _pendingLevel = -1;
@@ -80,6 +80,9 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { _objects.Add(go); }
         internal static GameObject[] LiveObjects() { return _objects.Where(g => !g._destroyed).ToArray(); }
+
+        /// <summary>A prefab: a GameObject asset that is not in the scene; Instantiate makes live copies.</summary>
+        public static GameObject Prefab(string name) { return new GameObject(name, true); }
 
         /// <summary>Every live GameObject of the scene (not prefabs), active or not.</summary>
         public static GameObject[] AllGameObjects() { return LiveObjects(); }
@@ -286,8 +289,9 @@ namespace UnityEngine
                 try { action(); }
                 catch (Exception e) { LogException(e); }
             }
-            foreach (var mb in Behaviours(true))
-                if (!mb._started && mb._awoken && mb.isActiveAndEnabled)
+            var live = Behaviours(true);
+            foreach (var mb in live)
+                if (!mb._started && mb._awoken && !mb._destroyed && mb.isActiveAndEnabled)
                 {
                     mb._started = true;
                     var routine = Send(mb, "Start") as IEnumerator;
@@ -296,11 +300,11 @@ namespace UnityEngine
             float frameDelta = Time.deltaTime;
             Time.deltaTime = Time.fixedDeltaTime;
             for (_fixedTime += frameDelta; _fixedTime >= Time.fixedDeltaTime; _fixedTime -= Time.fixedDeltaTime)
-                foreach (var mb in Behaviours(true)) if (mb._started && mb.isActiveAndEnabled) Send(mb, "FixedUpdate");
+                SendToStarted(live, "FixedUpdate");
             Time.deltaTime = frameDelta;
-            foreach (var mb in Behaviours(true)) if (mb._started && mb.isActiveAndEnabled) Send(mb, "Update");
+            SendToStarted(live, "Update");
             RunCoroutines();
-            foreach (var mb in Behaviours(true)) if (mb._started && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
+            SendToStarted(live, "LateUpdate");
             foreach (var pair in _toDestroy.ToArray())
                 if (pair.Key <= Time.time) { _toDestroy.Remove(pair); DestroyNow(pair.Value); }
             if (_pendingLevel >= 0)
@@ -309,6 +313,12 @@ namespace UnityEngine
                 _pendingLevel = -1;
                 DoLoadLevel(level, true);
             }
+        }
+
+        static void SendToStarted(List<MonoBehaviour> behaviours, string message)
+        {
+            foreach (var mb in behaviours)
+                if (mb._started && !mb._destroyed && Method(mb.GetType(), message, 0) != null && mb.isActiveAndEnabled) Send(mb, message);
         }
 
         /// <summary>Runs frames until the given seconds of game time have passed.</summary>
@@ -331,7 +341,7 @@ namespace UnityEngine
 
         static MethodInfo Method(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
+            var key = (type, name, parameters);
             MethodInfo m;
             if (_methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && m == null; t = t.BaseType)
