@@ -140,7 +140,7 @@ namespace UnityEngine
         /// Gives the serialized fields (public, or [SerializeField]) that are still null the blank
         /// placeholders that the editor's scene would hold: the existing component of a game type,
         /// else a new child GameObject named after the field holding a new component; a blank
-        /// GameObject; a blank asset; an empty string, array or list.
+        /// GameObject, hidden until the game shows it; a blank asset; an empty string, array or list.
         /// </summary>
         public static void FillSerializedFields(MonoBehaviour mb)
         {
@@ -158,7 +158,12 @@ namespace UnityEngine
             if (type == typeof(string)) return "";
             if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
-            if (type == typeof(GameObject)) return Child(owner, name);
+            if (type == typeof(GameObject))
+            {
+                var blank = Child(owner, name);
+                blank.SetActive(false);
+                return blank;
+            }
             if (typeof(Component).IsAssignableFrom(type))
             {
                 if (type == typeof(Transform)) return Child(owner, name).transform;

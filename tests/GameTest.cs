@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+/// <summary>Starts the game, goes through the training set-up into the game scene and plays rallies.</summary>
+public abstract class GameTest : HostTest
+{
+    protected void EnterGame(string mode, string difficulty = "Hard", string position = "LBPositionButton", bool prompts = false)
+    {
+        Start();
+        PlayerPrefs.SetString("PromptsEnabled", prompts ? "ON" : "OFF");
+        Run("click MainMenuController PlayButtonSelected", "wait 1", "click SimulationDetailsController ContinueButtonSelected", "wait 1",
+            "click DifficultyLevelController " + difficulty + "ButtonSelected", "wait 1",
+            "click PlayerPositionPickerController PlayerPositionPicked " + position, "wait 1.5",
+            "click PlayerPositionPickerController DoneButtonSelected", "wait 1",
+            "click SimulationModeController " + mode + "ButtonSelected", "wait 0.5");
+    }
+
+    protected static GameController Game { get { return Live<GameController>(); } }
+    protected static GameSceneController Scene { get { return Live<GameSceneController>(); } }
+    protected static bool Controlling { get { return Field<bool>(Game, "_canControlPlayer"); } }
+    protected static bool Hinting { get { return Field<bool>(Live<GameGestureController>(), "_isActive"); } }
+    protected static bool RallyOn { get { return Field<bool>(Game, "_isDemoInProgress"); } }
+
+    protected void RunUntil(Func<bool> done, float maxSeconds = 30)
+    {
+        for (float t = 0; t < maxSeconds && !done(); t += 0.1f) Run("wait 0.1");
+        if (!done()) throw new TimeoutException("the game did not get there in " + maxSeconds + " s");
+    }
+
+    /// <summary>Runs to the freeze before the attack, taps the hints away, and ends the rally.</summary>
+    protected void PlayRally(bool receive)
+    {
+        RunUntil(() => Hinting || Controlling);
+        if (Hinting) Run("tap");
+        RunUntil(() => Controlling);
+        if (receive) StandWhereTheBallComes();
+        RunUntil(() => !RallyOn);
+    }
+
+    /// <summary>Puts the user's player, during the freeze, on the floor under the ideal receiving point.</summary>
+    protected static void StandWhereTheBallComes()
+    {
+        Vector3 ideal = Field<BallPositionData>(Game, "_ballPositionData").IdealReceivingPosition;
+        Game.DefensiveTeam.UserControlledPlayer.transform.position = new Vector3(ideal.x, 0, ideal.z);
+    }
+}
