@@ -14,7 +14,8 @@ namespace com.belvazo.belvazo
     public class UnityPlayerNativeActivity
     {
         public const string LocalUserId = "local-player";
-        static readonly HashSet<string> Unlocked = new HashSet<string>();
+        /// <summary>The achievements unlocked on this server; a test may clear them for a fresh account.</summary>
+        public static readonly HashSet<string> Unlocked = new HashSet<string>();
         public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
 
         static void Reply(string receiver, string message) { UnityPlayer.UnitySendMessage(receiver, "CallbackRecieved", message); }
