@@ -57,7 +57,7 @@ public class ServicesJobsTests : HostTest
         Start();
         Assert.Equal(File.ReadAllText(Engine.ProjectPath("stubs/sheets/prompts.json")), PlayerPrefs.GetString("Response"));
         Assert.Equal("2016-03-04T10:00:00Z", PlayerPrefs.GetString("lastUpdateDate"));
-        Assert.True(Logged("size: 6"));
+        Assert.True(Logged("size: 7"));
         var language = Live<LocalizationController>();
         Assert.Equal("English", language.languageLabel.text);
         Run("click LocalizationController NextLanguage");
