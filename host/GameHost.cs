@@ -112,7 +112,7 @@ public static class GameHost
     static void Touch(TouchPhase? phase, Vector2 delta)
     {
         Vector2 position = phase == TouchPhase.Began ? new Vector2(Screen.width / 2f, Screen.height / 2f) : (Vector2)Input.mousePosition + delta;
-        Input.Feed(phase, position, delta);
+        Input.Feed(phase, position);
         Engine.Frame();
     }
 

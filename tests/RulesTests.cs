@@ -32,10 +32,11 @@ public class CourtAndTrajectoryTests : IDisposable
         Engine.Reset();
         _court = new GameObject("CourtHelper").AddComponent<CourtHelper>();
         _court.SideOrigin1 = new GameObject("Side1").transform;
-        _court.SideOrigin1.position = new Vector3(0, 0, -0.5f);
-        _court.SideOrigin1.rotation = Quaternion.Euler(0, 180, 0);
+        _court.SideOrigin1.position = new Vector3(-9, 0, 4.5f);
+        _court.SideOrigin1.rotation = Quaternion.Euler(0, 90, 0);
         _court.SideOrigin2 = new GameObject("Side2").transform;
-        _court.SideOrigin2.position = new Vector3(0, 0, 0.5f);
+        _court.SideOrigin2.position = new Vector3(9, 0, -4.5f);
+        _court.SideOrigin2.rotation = Quaternion.Euler(0, -90, 0);
         _trajectory = new GameObject("TrajectoryHelper").AddComponent<TrajectoryHelper>();
     }
 
@@ -44,14 +45,14 @@ public class CourtAndTrajectoryTests : IDisposable
     [Fact]
     public void NormalizedCourtPositionsRoundTripOnEachSide()
     {
-        Vector3 far = _court.GetFloorPosition(2, new Vector2(0.5f, 1f));
-        Assert.Equal(new Vector3(4.5f, 0, 9.5f), far);
-        Vector3 near = _court.GetFloorPosition(1, new Vector2(0.5f, 1f));
-        Assert.Equal(new Vector3(-4.5f, 0, -9.5f), near);
-        Vector2 back = _court.GetNormalizedPosition(1, near);
-        Assert.Equal(0.5f, back.x, 3);
-        Assert.Equal(1f, back.y, 3);
-        Assert.Equal(Vector3.back, _court.GetForwardDiretion(1));
+        Assert.Equal(Vector3.zero, _court.GetFloorPosition(1, new Vector2(0.5f, 1f)));
+        Assert.Equal(Vector3.zero, _court.GetFloorPosition(2, new Vector2(0.5f, 1f)));
+        Vector3 backCorner = _court.GetFloorPosition(2, new Vector2(0, 0));
+        Assert.Equal(new Vector3(9, 0, -4.5f), backCorner);
+        Vector2 back = _court.GetNormalizedPosition(1, new Vector3(-4.5f, 0, 2.25f));
+        Assert.Equal(0.25f, back.x, 3);
+        Assert.Equal(0.5f, back.y, 3);
+        Assert.Equal(Vector3.right, _court.GetForwardDiretion(1));
     }
 
     [Fact]

@@ -24,7 +24,6 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-    public string spriteName { get; set; } = "";
     public UIAtlas atlas { get; set; }
 }
 

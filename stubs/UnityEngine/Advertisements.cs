@@ -16,11 +16,9 @@ namespace UnityEngine.Advertisements
     {
         public static bool isSupported { get { return true; } }
         public static bool allowPrecache { get; set; }
-        public static bool isInitialized { get; private set; }
 
         public static void Initialize(string appId, bool testMode)
         {
-            isInitialized = true;
             Debug.Log("[stand-in] ads initialised: " + appId);
         }
 

@@ -17,14 +17,12 @@ namespace UnityEngine
 
     public enum SystemLanguage { English = 10, German = 14, Unknown = 42 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { LinuxPlayer = 13, Android = 11 }
 
     public static class Application
     {
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-data");
         public static string dataPath { get { return Engine.ProjectPath("002_Loc"); } }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int loadedLevel { get { return Engine.loadedLevel; } }
         public static string loadedLevelName { get { return Engine.loadedLevelName; } }
@@ -96,16 +94,12 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); Save(); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int v; return int.TryParse(GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float defaultValue) { float v; return float.TryParse(GetString(key, null), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; }
@@ -126,9 +120,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -161,17 +153,17 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return button == 0 && _mouseUp; }
 
         /// <summary>Sets the one finger (and the mouse) for the next frame; null lifts it.</summary>
-        public static void Feed(TouchPhase? phase, Vector2 position, Vector2 delta)
+        public static void Feed(TouchPhase? phase, Vector2 position)
         {
             _touches.Clear();
             _mouseDown = phase == TouchPhase.Began;
             _mouseUp = phase == TouchPhase.Ended;
             _mouse = phase != null && phase != TouchPhase.Ended;
             mousePosition = position;
-            if (phase != null) _touches.Add(new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase.Value });
+            if (phase != null) _touches.Add(new Touch { position = position, phase = phase.Value });
         }
 
-        internal static void Clear() { Feed(null, Vector2.zero, Vector2.zero); }
+        internal static void Clear() { Feed(null, Vector2.zero); }
     }
 
     public static class Debug

@@ -54,8 +54,6 @@ namespace UnityEngine
             y = Math.Max(0, Math.Min(height - 1, y));
             return _pixels[y * width + x];
         }
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) _pixels[y * width + x] = c; }
-        public void Apply() { }
 
         /// <summary>
         /// Reads a plain-text PPM (P3) image into pixels, bottom row first as the engine keeps
@@ -105,7 +103,6 @@ namespace UnityEngine
     {
         [SerializeField] Mesh _mesh;
         public Mesh mesh { get { return _mesh ?? (_mesh = new Mesh()); } set { _mesh = value; } }
-        public Mesh sharedMesh { get { return mesh; } set { _mesh = value; } }
     }
 
     public class Renderer : Component

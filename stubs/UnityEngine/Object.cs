@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public virtual string name { get { return _name; } set { _name = value; } }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return _id; }
         internal Object Clone() { var copy = (Object)MemberwiseClone(); copy._id = _nextId++; return copy; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o._destroyed; }
@@ -216,7 +215,6 @@ namespace UnityEngine
             Engine.Call(this, methodName, new object[0]);
         }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -240,8 +238,6 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !wasActive);
         }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return _children.Count; } }
-        public Transform GetChild(int index) { return _children[index]; }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
         public Transform Find(string name)
@@ -272,8 +268,7 @@ namespace UnityEngine
             get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
@@ -283,7 +278,6 @@ namespace UnityEngine
             Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
@@ -314,6 +308,5 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-        public void Translate(Vector3 translation) { position += rotation * translation; }
     }
 }
