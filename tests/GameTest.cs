@@ -27,20 +27,23 @@ public abstract class GameTest : HostTest
         if (!done()) throw new TimeoutException("the game did not get there in " + maxSeconds + " s");
     }
 
-    /// <summary>Runs to the freeze before the attack, taps the hints away, and ends the rally.</summary>
+    /// <summary>
+    /// Runs to the freeze before the attack, taps the hints away, puts the user's player where the
+    /// ball comes (receive) or three metres aside (a sure miss), and ends the rally.
+    /// </summary>
     protected void PlayRally(bool receive)
     {
         RunUntil(() => Hinting || Controlling);
         if (Hinting) Run("tap");
         RunUntil(() => Controlling);
-        if (receive) StandWhereTheBallComes();
+        StandWhereTheBallComes(receive ? 0 : 3);
         RunUntil(() => !RallyOn);
     }
 
-    /// <summary>Puts the user's player, during the freeze, on the floor under the ideal receiving point.</summary>
-    protected static void StandWhereTheBallComes()
+    /// <summary>Puts the user's player, during the freeze, on the floor under the ideal receiving point, or that many metres aside towards the middle.</summary>
+    protected static void StandWhereTheBallComes(float aside = 0)
     {
         Vector3 ideal = Field<BallPositionData>(Game, "_ballPositionData").IdealReceivingPosition;
-        Game.DefensiveTeam.UserControlledPlayer.transform.position = new Vector3(ideal.x, 0, ideal.z);
+        Game.DefensiveTeam.UserControlledPlayer.transform.position = new Vector3(ideal.x, 0, ideal.z > 0 ? ideal.z - aside : ideal.z + aside);
     }
 }
