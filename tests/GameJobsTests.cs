@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,9 +21,11 @@ public class GameJobsTests : GameTest
         PlayerController user = Game.DefensiveTeam.UserControlledPlayer;
         Vector3 before = user.transform.position;
         Run("swipe 0 300");
-        Assert.True(Vector3.Distance(before, user.transform.position) > 0.3f);
+        float moved = Vector3.Distance(before, user.transform.position);
+        Assert.True(moved > 0.3f);
         StandWhereTheBallComes();
         RunUntil(() => !RallyOn);
+        Assert.InRange(long.Parse(Debug.Lines.Last(l => l.Contains("player_passed_the_distance/")).Split('/').Last()), moved * 100 - 1, moved * 100 + 1);
         Assert.Equal("SCORE : 1/1", Live<HUDController>().ScoreLabel.text);
         Assert.True(Game.MalePlayerGhost.gameObject.activeSelf);
         Assert.Equal(Live<CameraController>().GhostPosition, Game.MalePlayerGhost.transform.position);
@@ -52,6 +55,7 @@ public class GameJobsTests : GameTest
         Assert.True(message.MessageBoxGameObject.activeSelf);
         Assert.Equal("Your score on Best out of 10 is\n" + Field<int>(Scene, "_noOfSuccessfulPasses") + " successful passes", message.MessageDescription.text);
         Assert.Equal(10, Field<int>(Scene, "_noOfPassAttempts"));
+        Assert.True(Logged("[stand-in] analytics screen: best_out_of_10_mode"));
         Run("click GameMessageController OkSelected");
         Assert.True(Live<PurchaseMenuController>().purchasePopup.activeSelf);
         Assert.Empty(Engine.Errors);
@@ -117,6 +121,32 @@ public class GameJobsTests : GameTest
         PlayRally(false);
         Run("wait 2");
         Assert.Null(ShownPrompt);
+    }
+
+    [Fact]
+    public void APromptIsNeverTheSameAsTheOneBefore()
+    {
+        string prompt = "{\"Prompt Index\":#,\"Question Text\":\"Q\",\"Response Type\":\"Acknowledge\",\"Response Text\":\"N/A\",\"Feedback Style\":\"None\",\"Feedback is\":\"None\",\"Delivery Phase\":\"Both\",\"Positions\":\"All\"}";
+        EnterGame("Practice", prompts: true, atMenu: () => PlayerPrefs.SetString("Response", "[" + prompt.Replace("#", "8") + "," + prompt.Replace("#", "9") + ",{}]"));
+        var asked = new List<int>();
+        for (int i = 0; i < 10; i++)
+        {
+            RunUntil(() => ShownPrompt != null);
+            asked.Add(ShownPrompt.CurrentPromptItem.index);
+            Answer(ShownPrompt);
+            if (i % 2 == 0) PlayRally(false); else Run("click GameEvaluationController PlayAgainButtonSeleced");
+        }
+        Assert.All(asked.Zip(asked.Skip(1)), pair => Assert.NotEqual(pair.First, pair.Second));
+    }
+
+    [Fact]
+    public void BuiltInPromptEightJudgesItsRightOptionRight()
+    {
+        EnterGame("Practice", prompts: true, atMenu: () => PlayerPrefs.DeleteKey("Response"));
+        Field<List<PromptItem>>(Live<PromptManager>(), "_promptItems").RemoveAll(p => p.index != 8);
+        RunUntil(() => ShownPrompt != null);
+        Run("click " + ShownPrompt.name + " OnAButtonPressed", "click " + ShownPrompt.name + " OnSubmitPressed");
+        Assert.True(Logged("[stand-in] analytics event: special/prompts/multiple choice prompt answered correctly/0"));
     }
 
     static PromptBasePopupController ShownPrompt

@@ -4,10 +4,11 @@ using UnityEngine;
 /// <summary>Starts the game, goes through the training set-up into the game scene and plays rallies.</summary>
 public abstract class GameTest : HostTest
 {
-    protected void EnterGame(string mode, string difficulty = "Hard", string position = "LBPositionButton", bool prompts = false)
+    protected void EnterGame(string mode, string difficulty = "Hard", string position = "LBPositionButton", bool prompts = false, Action atMenu = null)
     {
         Start();
         PlayerPrefs.SetString("PromptsEnabled", prompts ? "ON" : "OFF");
+        if (atMenu != null) atMenu();
         Run("click MainMenuController PlayButtonSelected", "wait 1", "click SimulationDetailsController ContinueButtonSelected", "wait 1",
             "click DifficultyLevelController " + difficulty + "ButtonSelected", "wait 1",
             "click PlayerPositionPickerController PlayerPositionPicked " + position, "wait 1.5",
