@@ -29,6 +29,15 @@ public class ServicesJobsTests : HostTest
     }
 
     [Fact]
+    public void AnAchievementUnlockedOnTheServerLoadsWithItsFullCount()
+    {
+        UnityPlayerNativeActivity.Unlocked.Add("ACHIEVEMENT_ID_VS_PASS_EASY_10");
+        Start();
+        var achievement = Live<AchievementsController>().GetComponentsInChildren<Achievement>().Single(a => a.id == "ACHIEVEMENT_ID_VS_PASS_EASY_10");
+        Assert.Equal(10, achievement.currentConditionCount);
+    }
+
+    [Fact]
     public void BannersAreDownloadedCachedShownInTurnAndOpenTheSponsor()
     {
         Start();
@@ -76,6 +85,7 @@ public class ServicesJobsTests : HostTest
         InAppBillingHelper.AnswersPaid = true;
         try { Run("click PlayerPositionPickerController PlayerPositionPicked LFPositionButton", "wait 1"); }
         finally { InAppBillingHelper.AnswersPaid = false; }
+        Assert.Equal(1, Debug.Lines.Count(l => l == "OnInAppProductTransactionCompleted"));
         Assert.True(Logged("[stand-in] analytics screen: difficulty_level_page"));
         Assert.True(Logged("[stand-in] analytics event: special/difficulty_selected/Medium/0"));
         Assert.True(Logged("[stand-in] analytics transaction: local-order-"));
