@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -142,7 +143,8 @@ public class GameJobsTests : GameTest
     [Fact]
     public void BuiltInPromptEightJudgesItsRightOptionRight()
     {
-        EnterGame("Practice", prompts: true, atMenu: () => PlayerPrefs.DeleteKey("Response"));
+        string builtIn = (string)typeof(PromptManager).GetField("_consistanceResponse", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        EnterGame("Practice", prompts: true, atMenu: () => PlayerPrefs.SetString("Response", builtIn));
         Field<List<PromptItem>>(Live<PromptManager>(), "_promptItems").RemoveAll(p => p.index != 8);
         RunUntil(() => ShownPrompt != null);
         Run("click " + ShownPrompt.name + " OnAButtonPressed", "click " + ShownPrompt.name + " OnSubmitPressed");

@@ -42,8 +42,8 @@ public class PromptManager : MonoBehaviour
 	private bool _isCurrentAvatarMen;
 
 	/// <summary>
-	/// Starts at -2 so the first pick is never rejected as a repeat. It is only read in the
-	/// selection loop and is not updated here.
+	/// Starts at -2 so the first pick is never rejected as a repeat; each pick then stores its
+	/// index here.
 	/// </summary>
 	private int _lastQuestionIndex = -2;
 
