@@ -24,7 +24,6 @@ namespace UnityEngine
         public static string dataPath { get { return Engine.ProjectPath("002_Loc"); } }
         public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static int loadedLevel { get { return Engine.loadedLevel; } }
         public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 
         /// <summary>Follows the process's UI culture, as the device's language would.</summary>
@@ -38,7 +37,6 @@ namespace UnityEngine
         }
 
         public static void LoadLevel(string name) { Engine.LoadLevel(name); }
-        public static void LoadLevel(int index) { Engine.LoadLevel(index); }
         public static void OpenURL(string url) { Debug.Log("[stand-in] URL opened: " + url); }
     }
 

@@ -75,7 +75,6 @@ namespace UnityEngine
         /// <summary>Runs the action at the start of the next frame, as a message from another thread arrives.</summary>
         public static void Post(Action action) { _posted.Add(action); }
 
-        public static int loadedLevel { get; private set; }
         public static string loadedLevelName { get; private set; }
 
         internal static void Register(GameObject go) { _objects.Add(go); }
@@ -117,13 +116,11 @@ namespace UnityEngine
             if (scene.Value.Key == null) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
             _pendingLevel = scene.Key;
         }
-        internal static void LoadLevel(int index) { _pendingLevel = index; }
 
         static void DoLoadLevel(int index, bool notify)
         {
             foreach (var go in LiveObjects())
                 if (go.transform.parent == null && !go._dontDestroyOnLoad) DestroyNow(go);
-            loadedLevel = index;
             loadedLevelName = _scenes[index].Key;
             _deferDepth++;
             try { _scenes[index].Value(); }
