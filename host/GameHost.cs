@@ -91,8 +91,34 @@ public static class GameHost
             else if (type.IsEnum) args = new[] { Enum.Parse(type, arg) };
             else args = new[] { Convert.ChangeType(arg, type, CultureInfo.InvariantCulture) };
         }
+        GameObject button = args.Length == 1 ? args[0] as GameObject : HandlerButton(target, methodName);
+        UIButton uiButton = button != null ? button.GetComponent<UIButton>() : null;
+        if (button != null && (!button.activeInHierarchy || (uiButton != null && !uiButton.isEnabled)))
+        {
+            Debug.Log("[host] " + button.name + " can't be pressed: it is " + (button.activeInHierarchy ? "disabled" : "hidden"));
+            return;
+        }
         try { method.Invoke(target, args); }
         catch (TargetInvocationException e) { Engine.LogException(e.InnerException); }
+    }
+
+    /// <summary>
+    /// The button that a handler is wired to: the component's UIButton or GameObject field named
+    /// after the handler without "ButtonSelected" (or "Selected"), followed by "Button"
+    /// (DoneButtonSelected: DoneButton, PauseSelected: PauseButtonGameObject); null where none is.
+    /// </summary>
+    static GameObject HandlerButton(Component target, string methodName)
+    {
+        if (!methodName.EndsWith("Selected")) return null;
+        string stem = methodName.Substring(0, methodName.Length - (methodName.EndsWith("ButtonSelected") ? "ButtonSelected" : "Selected").Length) + "Button";
+        foreach (string name in new[] { stem, stem + "GameObject" })
+        {
+            FieldInfo field = target.GetType().GetField(name, AnyInstance);
+            object value = field != null ? field.GetValue(target) : null;
+            if (value is UIButton) return ((UIButton)value).gameObject;
+            if (value is GameObject) return (GameObject)value;
+        }
+        return null;
     }
 
     static void SetWidget(string path, string value)

@@ -172,6 +172,8 @@ public class GameJobsTests : GameTest
     public void PauseMenuAndBottomBarDoWhatTheySay()
     {
         EnterGame("Practice");
+        Run("click HUDController PauseSelected");
+        Assert.True(Logged("[host] PauseButtonGameObject can't be pressed: it is hidden"));
         RunUntil(() => RallyOn);
         Run("wait 1", "click HUDController PauseSelected", "wait 0.5");
         var pause = Live<PauseMenuController>();
@@ -183,7 +185,11 @@ public class GameJobsTests : GameTest
         Assert.True(RallyOn);
         Run("click HUDController PauseSelected", "wait 0.5", "click PauseMenuController SettingsButtonSelected", "wait 1");
         Assert.True(Scene.SettingsController.SettingsPanelGameObject.activeSelf);
+        Run("click SettingsController CourtSettingsTabSelected", "wait 1", "click CourtSettingsController SelectRedCourt");
+        Assert.Same(Scene.CourtPlayAreaTexture[1], Scene.CourtPlayAreaMat.mainTexture);
+        Assert.Same(Scene.CourtFloorTexture[1], Scene.CourtFloorMat.mainTexture);
         Run("click SettingsController CloseButtonSelected", "wait 1");
+        Assert.Equal(CourtSettings.Court2, Settings.Court);
         Assert.True(pause.PauseMenuPanelGameObject.activeSelf);
         Run("click BottomController OnHelpButtonClicked", "wait 1");
         Assert.True(Scene.helpController.HelpPanelGameObject.activeSelf);
@@ -201,6 +207,7 @@ public class GameJobsTests : GameTest
         EnterGame("Practice");
         PlayRally(false);
         var tools = Live<DebugTools>();
+        Assert.False(tools.UI.activeSelf);
         Run("click DebugTools OnUIButtonSelected", "click DebugTools OnPlayerPositionNextButtonSelected", "click DebugTools OnScenarioNextButtonSelected",
             "click DebugTools OnColorCodeNextButtonSelected", "click DebugTools OnCameraModeNextButtonSelected");
         Assert.Equal("RightFront", tools.SelectedPlayerPositionText.text);
@@ -211,6 +218,11 @@ public class GameJobsTests : GameTest
         Run("click DebugTools OnSimulateButtonSelected", "wait 0.5");
         Assert.True(RallyOn);
         Assert.Equal(ScenarioCode.Scenario007a, Game.currentScenario.Code);
+        Assert.True(tools.BallTargetPositionGameObject.activeSelf && tools.UserBoundaryMarkingGameObject.activeSelf);
+        Assert.False(tools.UI.activeSelf);
+        RunUntil(() => !RallyOn);
+        Assert.True(tools.UI.activeSelf);
+        Assert.False(tools.UserBoundaryMarkingGameObject.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 }

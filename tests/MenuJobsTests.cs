@@ -43,6 +43,9 @@ public class MenuJobsTests : HostTest
         Run("click SimulationDetailsController ContinueButtonSelected", "wait 1", "click DifficultyLevelController HardButtonSelected", "wait 1");
         Assert.True(Logged("[stand-in] ad shown"));
         Assert.Equal(DifficultyLevel.Hard, State.CurrentDifficultyLevel);
+        Run("click PlayerPositionPickerController DoneButtonSelected", "wait 1");
+        Assert.True(Logged("[host] DoneButton can't be pressed: it is disabled"));
+        Assert.True(Live<PlayerPositionPickerController>().PlayerPositionPanelGameObject.activeSelf);
         Run("click PlayerPositionPickerController PlayerPositionPicked LBPositionButton", "wait 1.5",
             "click PlayerPositionPickerController DoneButtonSelected", "wait 1",
             "click SimulationModeController CloseButtonSelected", "wait 1");
@@ -98,6 +101,10 @@ public class MenuJobsTests : HostTest
         Assert.Equal(0.6f, general.SfxVolumeSlider.value, 3);
         Assert.Equal(GameHintsShowMode.Always, Settings.GeneralSettings.GameHintsShowMode);
         Assert.Equal("OFF", general.PromptsSwitch.SelectedOptionLabel.text);
+        Run("click SettingsController CloseButtonSelected", "wait 1", "click MainMenuController PlayButtonSelected", "wait 1",
+            "click SimulationDetailsController ContinueButtonSelected", "wait 1", "click DifficultyLevelController EasyButtonSelected", "wait 1",
+            "click PlayerPositionPickerController PlayerPositionPicked LBPositionButton");
+        Assert.Equal(0.6f, Field<AudioSource>(AudioController.GetSharedInstance(), "_referenceAudioSource").volume, 3);
     }
 
     [Fact]
@@ -106,10 +113,12 @@ public class MenuJobsTests : HostTest
         Start();
         Run("click MainMenuController SettingsButtonSelected", "wait 1", "click SettingsController AvatarSettingsTabSelected", "wait 0.5");
         var preview = Live<ThreeDviewController>();
-        Assert.True(preview.AvatarModelGameObject.activeSelf);
+        Assert.True(preview.MaleAvatarModelGameObject.activeSelf);
         Color before = Live<AvatarSettingsController>().PlayerMaterialList[0].GetColor("_SkinColor");
-        Run("click AvatarSelectorController NextButtonSelected", "click AvatarSettingsController ChangeAvatar",
-            "click FeetSelectorController PreviousButtonSelected", "click AvatarSettingsController ChangeHeightInFeet",
+        Run("click AvatarSelectorController NextButtonSelected", "click AvatarSettingsController ChangeAvatar");
+        Assert.True(preview.FemaleAvatarModelGameObject.activeSelf);
+        Assert.False(preview.MaleAvatarModelGameObject.activeSelf);
+        Run("click FeetSelectorController PreviousButtonSelected", "click AvatarSettingsController ChangeHeightInFeet",
             "click InchSelectorController NextButtonSelected", "click AvatarSettingsController ChangeHeightInInch",
             "set AvatarSettingsController.SkinColorSlider 0.9", "click AvatarSettingsController ChangeSkinColor",
             "click SettingsController CloseButtonSelected", "wait 1");

@@ -74,7 +74,7 @@ public class AudioController : MonoBehaviour
     public void PlaySFXAudioClip(AudioClipItem audioClipItem, bool isLoop, float volume = 1.0f)
     {
         AudioClip audioClip = GetAudioClipToPlay(audioClipItem);
-        _referenceAudioSource.volume = volume;
+        _referenceAudioSource.volume = volume * AppController.GetSharedInstance().GameSettings.GeneralSettings.SfxVolume;
         if (isLoop)
         {
             _referenceAudioSource.loop = isLoop;

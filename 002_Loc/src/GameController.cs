@@ -57,6 +57,8 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 	BallTrajectoryData _ballTrajectoryData;
 
 	bool _isDemoInProgress;
+	// Set while the debug tools' simulation runs; they are told when it completes.
+	bool _isDebugSimulation;
 
     /// <summary>
     /// Receiving band and reach, in metres. The second overload of StartSimulationForPlayer
@@ -162,6 +164,7 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 		// RestartSimulation.
 		if (!_isDemoInProgress) {
 			_isDemoInProgress = true;
+			_isDebugSimulation = false;
 			
 			_selectedPosition = playerPosition;
             _currentScenario = ScenarioController.GenerateScenario(_selectedPosition);
@@ -176,6 +179,7 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 
         if (!_isDemoInProgress) {
             _isDemoInProgress = true;
+            _isDebugSimulation = true;
 
             _minimumHeightToReceiveBall = minimumHeightToReceiveBall;
             // The upper bound is stored as min plus the argument, so the argument is a band height
@@ -187,6 +191,10 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
             _currentScenario = scenario;
             
             StartCoroutine(StartSimulation());
+
+            // The rally is set up by now: the overlays show its scenario and the user's player.
+            DebugTools.GetSharedDebugTools().DisplayDebugItems(scenario);
+            DebugTools.GetSharedDebugTools().ShowUserBoundaryMarking(DefensiveTeam.UserControlledPlayer.transform);
         }
     }
 
@@ -419,6 +427,9 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 		CameraController.SwitchToEvaluationModeCamView();
 		
 		this._isDemoInProgress = false;
+
+		if (_isDebugSimulation)
+			DebugTools.GetSharedDebugTools().OnSimulationComplete();
 
         // Practice mode does not log the feedback screen.
         if (AppController.GetSharedInstance().GameState.CurrentSimulationMode != SimulationMode.Practice) {

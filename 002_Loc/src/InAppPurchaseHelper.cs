@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LitJson;
 
-
 public class InAppPurchaseHelper: MonoBehaviour
 {
 	#region Instance Properties

@@ -86,7 +86,8 @@ public class PromptManager : MonoBehaviour
 	void Start()
 	{
 		// Prompts are on when nothing is stored yet; a stored choice is kept.
-		if (!PlayerPrefs.HasKey("PromptsEnabled")) {
+		if (!PlayerPrefs.HasKey("PromptsEnabled"))
+		{
 			PlayerPrefs.SetString("PromptsEnabled", "ON");
 			PlayerPrefs.Save();
 		}

@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the 3-D preview models that fit the screen or settings tab, and moves the preview camera
-/// to a team's close-up and back.
+/// Shows the 3-D preview models that fit the screen or settings tab (the avatar model of the chosen
+/// gender), and moves the preview camera to a team's close-up and back.
 /// </summary>
 public class ThreeDviewController : MonoBehaviour
 {
-    public GameObject AvatarModelGameObject;
+    public GameObject MaleAvatarModelGameObject;
+    public GameObject FemaleAvatarModelGameObject;
     public GameObject MyTeamModelsGameObject;
     public GameObject OpponentTeamModelsGameObject;
 
@@ -17,13 +18,9 @@ public class ThreeDviewController : MonoBehaviour
     public void Show(ScreenItem screenItem)
     {
         HideAllModels();
-        if (screenItem == ScreenItem.MainMenu || screenItem == ScreenItem.AvatarSettings)
+        if (screenItem == ScreenItem.MainMenu)
         {
-            AvatarModelGameObject.SetActive(true);
-        }
-        else if (screenItem == ScreenItem.TeamSettings)
-        {
-            ShowTeamModels();
+            ShowAvatarModel();
         }
     }
 
@@ -33,11 +30,9 @@ public class ThreeDviewController : MonoBehaviour
         switch (settingsTab)
         {
             case SettingsTab.Avatar:
-                AvatarModelGameObject.SetActive(true);
+                ShowAvatarModel();
                 break;
             case SettingsTab.Team:
-            case SettingsTab.MyTeam:
-            case SettingsTab.OppentTeam:
                 ShowTeamModels();
                 break;
         }
@@ -45,9 +40,17 @@ public class ThreeDviewController : MonoBehaviour
 
     public void HideAllModels()
     {
-        AvatarModelGameObject.SetActive(false);
+        MaleAvatarModelGameObject.SetActive(false);
+        FemaleAvatarModelGameObject.SetActive(false);
         MyTeamModelsGameObject.SetActive(false);
         OpponentTeamModelsGameObject.SetActive(false);
+    }
+
+    void ShowAvatarModel()
+    {
+        bool male = AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender == Gender.Male;
+        MaleAvatarModelGameObject.SetActive(male);
+        FemaleAvatarModelGameObject.SetActive(!male);
     }
 
     void ShowTeamModels()
