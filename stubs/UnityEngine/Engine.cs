@@ -496,7 +496,6 @@ namespace UnityEngine
         {
             var go = original as GameObject;
             var comp = original as Component;
-            if (go == null && comp == null) return original.Clone();
             var map = new Dictionary<Object, Object>();
             _deferDepth++;
             try
@@ -515,7 +514,6 @@ namespace UnityEngine
             var dst = new GameObject(src.name);
             dst._activeSelf = src._activeSelf;
             dst.layer = src.layer;
-            dst.tag = src.tag;
             map[src] = dst;
             map[src.transform] = dst.transform;
             if (parent != null) dst.transform.SetParent(parent, false);
