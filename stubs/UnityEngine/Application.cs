@@ -188,7 +188,6 @@ namespace UnityEngine
         internal static void Clear() { _loaded.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
         /// <summary>
         /// A data file under 002_Loc/Resources (a plain-text PPM image, read into a Texture2D),

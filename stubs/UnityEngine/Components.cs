@@ -9,8 +9,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class Shader : Object { }
-
     public class Material : Object
     {
         [SerializeField] Dictionary<string, object> _properties = new Dictionary<string, object>();
@@ -36,15 +34,12 @@ namespace UnityEngine
         public virtual int height { get; set; }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
     public class Texture2D : Texture
     {
         Color[] _pixels;
 
         public Texture2D() : this(2, 2) { }
         public Texture2D(int width, int height) { Resize(width, height); }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
         void Resize(int w, int h) { width = w; height = h; _pixels = new Color[w * h]; }
 
@@ -170,7 +165,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps the parameters that the game sets, its speed and the state played. The clips' curves
+    /// Keeps the parameters that the game sets and its speed. The clips' curves
     /// are art and are not here: a curve parameter the game reads answers 0. The clips' animation
     /// events are: while a bool parameter (a state) that the game set stays true, each event given
     /// for that state is sent to the GameObject when the state has run for the event's time.
@@ -207,8 +202,7 @@ namespace UnityEngine
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetBool(string name, bool value) { _parameters[name] = value; }
         public bool GetBool(string name) { return Get<bool>(name); }
-        public string CurrentState { get; private set; }
-        public void Play(string stateName) { CurrentState = stateName; }
+        public void Play(string stateName) { }
     }
 
     public static class GUI

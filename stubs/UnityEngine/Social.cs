@@ -71,7 +71,6 @@ namespace UnityEngine
     {
         public static ISocialPlatform Active { get; set; }
         public static ILocalUser localUser { get { return Active.localUser; } }
-        public static IAchievement CreateAchievement() { return Active.CreateAchievement(); }
         public static void LoadAchievements(Action<IAchievement[]> callback) { Active.LoadAchievements(callback); }
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
         public static void LoadScores(string leaderboardID, Action<IScore[]> callback) { Active.LoadScores(leaderboardID, callback); }
