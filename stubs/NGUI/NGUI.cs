@@ -13,8 +13,6 @@ public class UIWidget : UIRect
 {
     public Color color { get; set; } = Color.white;
     public override float alpha { get { return color.a; } set { Color c = color; c.a = value; color = c; } }
-    public int width { get; set; } = 100;
-    public int height { get; set; } = 100;
 }
 
 public class UILabel : UIWidget
@@ -22,10 +20,7 @@ public class UILabel : UIWidget
     public string text { get; set; } = "";
 }
 
-public class UISprite : UIWidget
-{
-    public UIAtlas atlas { get; set; }
-}
+public class UISprite : UIWidget { }
 
 public class UITexture : UIWidget
 {
@@ -114,17 +109,13 @@ public abstract class UITweener : MonoBehaviour
 
     public Method method = Method.Linear;
     public float duration = 1f;
-    public float delay;
     float _factor;
     float _direction = 1f;
-    float _startTime = -1f;
 
-    public float tweenFactor { get { return _factor; } set { _factor = Mathf.Clamp01(value); Sample(_factor); } }
+    float tweenFactor { get { return _factor; } set { _factor = Mathf.Clamp01(value); Sample(_factor); } }
 
     void Update()
     {
-        if (_startTime < 0) _startTime = Time.time;
-        if (Time.time < _startTime + delay) return;
         _factor = duration > 0 ? Mathf.Clamp01(_factor + _direction * Time.deltaTime / duration) : (_direction > 0 ? 1 : 0);
         Sample(_factor);
         if ((_direction > 0 && _factor >= 1) || (_direction < 0 && _factor <= 0)) enabled = false;
@@ -144,17 +135,12 @@ public abstract class UITweener : MonoBehaviour
     public void Play(bool forward)
     {
         _direction = forward ? 1f : -1f;
-        _startTime = Time.time;
         enabled = true;
     }
     public void Play() { Play(true); }
     public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
-    public void ResetToBeginning()
-    {
-        _startTime = -1f;
-        tweenFactor = _direction < 0 ? 1f : 0f;
-    }
+    public void ResetToBeginning() { tweenFactor = _direction < 0 ? 1f : 0f; }
 }
 
 public class TweenAlpha : UITweener
@@ -192,14 +178,8 @@ public class TweenRotation : UITweener
     protected override void OnUpdate(float factor) { transform.localRotation = Quaternion.Euler(from + (to - from) * factor); }
 }
 
+/// <summary>The game only disables it: it moves nothing.</summary>
 public class TweenTransform : UITweener
 {
-    public Transform from;
-    public Transform to;
-    protected override void OnUpdate(float factor)
-    {
-        if (from == null || to == null) return;
-        transform.position = from.position + (to.position - from.position) * factor;
-        transform.rotation = Quaternion.Slerp(from.rotation, to.rotation, factor);
-    }
+    protected override void OnUpdate(float factor) { }
 }
