@@ -21,8 +21,7 @@ namespace Behave.Runtime
 
     public static class Core
     {
-        public static bool Initialized { get; private set; }
-        public static void Init() { Initialized = true; }
+        public static void Init() { }
     }
 
     public static class Resources

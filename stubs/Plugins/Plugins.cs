@@ -61,9 +61,8 @@ public abstract class GTM_Singleton<T> : MonoBehaviour where T : GTM_Singleton<T
     public abstract long GetLong(string key);
 }
 
-/// <summary>The container's values, as far as they were given; there is no Tag Manager service here.</summary>
+/// <summary>There is no Tag Manager service here: the container holds no value, and each lookup fails.</summary>
 public class TagManagerObject : GTM_Singleton<TagManagerObject>
 {
-    public readonly Dictionary<string, long> Values = new Dictionary<string, long>();
-    public override long GetLong(string key) { return Values[key]; }
+    public override long GetLong(string key) { throw new KeyNotFoundException("The given key '" + key + "' was not present in the dictionary."); }
 }
