@@ -2,6 +2,7 @@
 // and turns the typed commands on standard input into input for the game.
 using System;
 using System.IO;
+using com.belvazo;
 
 public static class Program
 {
@@ -13,6 +14,11 @@ public static class Program
         {
             if (args[i] == "--data") data = args[i + 1];
             else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
+            else if (args[i] == "--experiment")
+            {
+                string[] pair = args[i + 1].Split('=');
+                Unity3dUtil.ExperimentValues[pair[0]] = long.Parse(pair[1]);
+            }
         }
         GameHost.Start(Path.GetFullPath(data), seed);
         string line;

@@ -1,6 +1,6 @@
 // Stand-in for the game's Java utility class com.belvazo.Unity3dUtil: the build's flavour, the
 // store's rate-us dialog (printed), and the experiment value that the Tag Manager container would
-// give, answered only for a key that a test has set.
+// give, answered only for a key that a test or the host's --experiment option has set.
 using System.Collections.Generic;
 using com.unity3d.player;
 using UnityEngine;
@@ -9,7 +9,7 @@ namespace com.belvazo
 {
     public class Unity3dUtil
     {
-        /// <summary>Experiment values by key, as a test sets them.</summary>
+        /// <summary>Experiment values by key, as a test or the host's --experiment option sets them.</summary>
         public static readonly Dictionary<string, long> ExperimentValues = new Dictionary<string, long>();
 
         public static string GetFlavor() { return "play_store"; }
