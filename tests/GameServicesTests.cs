@@ -14,8 +14,10 @@ public class GameServicesTests : GameTest
     {
         UnityPlayerNativeActivity.Unlocked.Clear();
         UnityPlayerNativeActivity.Scores.Clear();
-        typeof(LeaderboardsController).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        FreshBoardsCache();
     }
+
+    static void FreshBoardsCache() { typeof(LeaderboardsController).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null); }
 
     [Fact]
     public void APassReportsItsAchievementsAndTheFifthInARowUnlocksOne()
@@ -38,7 +40,7 @@ public class GameServicesTests : GameTest
     }
 
     [Fact]
-    public void TwoHardPassesInBestOutOfTenPutFortyOnItsBoard()
+    public void TwoHardPassesInBestOutOfTenPutFortyOnItsBoardAndTheNextLaunchAddsToIt()
     {
         EnterGame("BestOutOf10", "Hard");
         PlayRally(true);
@@ -47,6 +49,12 @@ public class GameServicesTests : GameTest
         Assert.True(Logged("[stand-in] score reported: 40 to " + BestOf10Board));
         Assert.Equal(new[] { BestOf10Board }, UnityPlayerNativeActivity.Scores.Keys);
         Assert.Equal(40, UnityPlayerNativeActivity.Scores[BestOf10Board]);
+        FreshBoardsCache();
+        Restart();
+        LeaderboardsController.instance.OnPassSuccess(SimulationMode.BestOutOf10, DifficultyLevel.Hard);
+        Run("wait 0.1", "click MainMenuController LeaderboardsButtonSelected");
+        Assert.True(Logged("[stand-in] score reported: 60 to " + BestOf10Board));
+        Assert.True(Logged("[stand-in] leaderboard " + BestOf10Board + ": 60"));
     }
 
     [Fact]

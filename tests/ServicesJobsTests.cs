@@ -31,10 +31,13 @@ public class ServicesJobsTests : HostTest
     [Fact]
     public void AnAchievementUnlockedOnTheServerLoadsWithItsFullCount()
     {
-        UnityPlayerNativeActivity.Unlocked.Add("ACHIEVEMENT_ID_VS_PASS_EASY_10");
         Start();
+        UnityPlayerNativeActivity.UnlockAchievement("ACHIEVEMENT_ID_VS_PASS_EASY_10");
+        Restart();
         var achievement = Live<AchievementsController>().GetComponentsInChildren<Achievement>().Single(a => a.id == "ACHIEVEMENT_ID_VS_PASS_EASY_10");
         Assert.Equal(10, achievement.currentConditionCount);
+        Run("click MainMenuController AchivementsButtonSelected");
+        Assert.True(Logged("[stand-in] achievement ACHIEVEMENT_ID_VS_PASS_EASY_10: unlocked"));
     }
 
     [Fact]
