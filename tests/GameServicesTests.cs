@@ -22,9 +22,7 @@ public class GameServicesTests : GameTest
     [Fact]
     public void APassReportsItsAchievementsAndTheFifthInARowUnlocksOne()
     {
-        Start();
-        PlayerPrefs.SetInt("_noOfConsecutivePasses", 4);
-        EnterGame("Practice", "Medium");
+        EnterGame("Practice", "Medium", atMenu: () => PlayerPrefs.SetInt("_noOfConsecutivePasses", 4));
         PlayRally(true);
         HitType hit = Game.currentScenario.HitType;
         string hitKind = hit == HitType.Attack ? "HITS" : hit == HitType.RollShot ? "ROLLS" : "TIPS";

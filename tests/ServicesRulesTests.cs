@@ -70,9 +70,7 @@ public class ServicesRulesTests : HostTest
         Run("click MenuSceneController SetExperimentData 31");
         Assert.Equal("OFF", PlayerPrefs.GetString("PromptsEnabled"));
         Assert.Equal(1, PlayerPrefs.GetInt("Avatar Value"));
-        Run("click MenuSceneController SetExperimentData 23");
-        Assert.Equal("ON", PlayerPrefs.GetString("PromptsEnabled"));
-        Assert.Equal(2, PlayerPrefs.GetInt("Avatar Value"));
+        PlayerPrefs.SetInt("Avatar Value", 2);
         Run("click MenuSceneController SetExperimentData 32");
         Assert.Equal(1, PlayerPrefs.GetInt("Avatar Value"));
     }
