@@ -14,15 +14,15 @@ public class GameServicesTests : GameTest
     {
         UnityPlayerNativeActivity.Unlocked.Clear();
         UnityPlayerNativeActivity.Scores.Clear();
-        typeof(LeaderboardsController).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        FreshBoardsCache();
     }
+
+    static void FreshBoardsCache() { typeof(LeaderboardsController).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null); }
 
     [Fact]
     public void APassReportsItsAchievementsAndTheFifthInARowUnlocksOne()
     {
-        Start();
-        PlayerPrefs.SetInt("_noOfConsecutivePasses", 4);
-        EnterGame("Practice", "Medium");
+        EnterGame("Practice", "Medium", atMenu: () => PlayerPrefs.SetInt("_noOfConsecutivePasses", 4));
         PlayRally(true);
         HitType hit = Game.currentScenario.HitType;
         string hitKind = hit == HitType.Attack ? "HITS" : hit == HitType.RollShot ? "ROLLS" : "TIPS";
@@ -38,7 +38,7 @@ public class GameServicesTests : GameTest
     }
 
     [Fact]
-    public void TwoHardPassesInBestOutOfTenPutFortyOnItsBoard()
+    public void TwoHardPassesInBestOutOfTenPutFortyOnItsBoardAndTheNextLaunchAddsToIt()
     {
         EnterGame("BestOutOf10", "Hard");
         PlayRally(true);
@@ -47,6 +47,12 @@ public class GameServicesTests : GameTest
         Assert.True(Logged("[stand-in] score reported: 40 to " + BestOf10Board));
         Assert.Equal(new[] { BestOf10Board }, UnityPlayerNativeActivity.Scores.Keys);
         Assert.Equal(40, UnityPlayerNativeActivity.Scores[BestOf10Board]);
+        FreshBoardsCache();
+        Restart();
+        LeaderboardsController.instance.OnPassSuccess(SimulationMode.BestOutOf10, DifficultyLevel.Hard);
+        Run("wait 0.1", "click MainMenuController LeaderboardsButtonSelected");
+        Assert.True(Logged("[stand-in] score reported: 60 to " + BestOf10Board));
+        Assert.True(Logged("[stand-in] leaderboard " + BestOf10Board + ": 60"));
     }
 
     [Fact]
