@@ -9,11 +9,9 @@ public class GameServicesTests : GameTest
 {
     const string BestOf10Board = "YOUR_BEST_OF_10_LEADERBOARD_ID", ChallengeBoard = "YOUR_TIMED_CHALLENGE_LEADERBOARD_ID";
 
-    /// <summary>A fresh account on the game services, and the leaderboards' cache of a fresh launch.</summary>
+    /// <summary>The leaderboards' cache of a fresh launch.</summary>
     public GameServicesTests()
     {
-        UnityPlayerNativeActivity.Unlocked.Clear();
-        UnityPlayerNativeActivity.Scores.Clear();
         FreshBoardsCache();
     }
 

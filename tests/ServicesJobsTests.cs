@@ -8,8 +8,6 @@ using Xunit;
 
 public class ServicesJobsTests : HostTest
 {
-    public ServicesJobsTests() { UnityPlayerNativeActivity.Unlocked.Clear(); }
-
     [Fact]
     public void AchievementsAreLoadedAtStartAndAvatarAndTeamChangesUnlockTheirs()
     {

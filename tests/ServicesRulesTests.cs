@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using com.belvazo.belvazo;
 using UnityEngine;
 using Xunit;
 
@@ -61,8 +60,6 @@ public class BannerRulesTests : IDisposable
 
 public class ServicesRulesTests : HostTest
 {
-    public ServicesRulesTests() { UnityPlayerNativeActivity.Unlocked.Clear(); }
-
     [Fact]
     public void OnlyTheExperimentValuesLastDigitCounts()
     {

@@ -64,5 +64,5 @@ public abstract class GTM_Singleton<T> : MonoBehaviour where T : GTM_Singleton<T
 /// <summary>There is no Tag Manager service here: the container holds no value, and each lookup fails.</summary>
 public class TagManagerObject : GTM_Singleton<TagManagerObject>
 {
-    public override long GetLong(string key) { throw new KeyNotFoundException("The given key '" + key + "' was not present in the dictionary."); }
+    public override long GetLong(string key) { throw new KeyNotFoundException(key); }
 }
