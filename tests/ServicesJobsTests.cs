@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using com.belvazo;
@@ -102,8 +103,8 @@ public class ServicesJobsTests : HostTest
     [Fact]
     public void ExperimentValueFromTheNativeSideSetsPromptsAndAvatar()
     {
-        Unity3dUtil.ExperimentValues["avatar_value"] = 43;
-        try { Start(); }
+        Console.SetIn(new StringReader(""));
+        try { Program.Main(new[] { "--data", Data, "--seed", "1", "--experiment", "avatar_value=43" }); }
         finally { Unity3dUtil.ExperimentValues.Clear(); }
         Assert.True(Logged("Recieved data from experiment: 43"));
         Assert.Equal("ON", PlayerPrefs.GetString("PromptsEnabledInSettings"));
