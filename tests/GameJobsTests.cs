@@ -13,6 +13,7 @@ public class GameJobsTests : GameTest
         Assert.Equal("GameScene", Application.loadedLevelName);
         Assert.True(Live<CountDownController>().CountDownPanelGameObject.activeSelf);
         RunUntil(() => Hinting);
+        Assert.All(Live<CountDownController>().Balls, ball => Assert.False(ball.activeSelf));
         Assert.Equal(12, Game.OffensiveTeam.Players.Count + Game.DefensiveTeam.Players.Count);
         Assert.All(Game.OffensiveTeam.Players.Values, p => Assert.True(p.transform.position.x > 0));
         Assert.All(Game.DefensiveTeam.Players.Values, p => Assert.True(p.transform.position.x < 0));
@@ -37,6 +38,15 @@ public class GameJobsTests : GameTest
         Assert.False(Game.MalePlayerGhost.gameObject.activeSelf);
         PlayRally(false);
         Assert.Equal("SCORE : 1/2", Live<HUDController>().ScoreLabel.text);
+        HUDController hud = Live<HUDController>();
+        hud.Show(HUDViewMode.Evaluation);
+        hud.Hide();
+        Live<GameGestureController>().Show();
+        Live<GameGestureController>().Hide();
+        hud.TimerController.StartTimer();
+        Run("wait 6");
+        Assert.False(hud.HUDPanelGameObject.activeSelf || Hinting, "a screen hidden while it loads stays hidden");
+        Assert.False(Field<bool>(hud.TimerController, "_isActive"), "the timer stops at its end");
         Run("click GameEvaluationController QuitToMenuButtonSeleced", "wait 1");
         Assert.Equal("MenuScene", Application.loadedLevelName);
         Assert.Empty(Engine.Errors);

@@ -97,6 +97,7 @@ public class GameRulesTests : GameTest
         agent.Move(Vector2.right, 1);
         Engine.Run(0.2f);
         Assert.Equal(PlayerState.WalkRight, agent.State);
+        Assert.True(agent.State != null && (PlayerState)null == null && !((PlayerState)null != null));
         agent.Block();
         Engine.Run(0.2f);
         Assert.Equal(PlayerState.Block, agent.State);
@@ -107,6 +108,9 @@ public class GameRulesTests : GameTest
         agent.Resume();
         Engine.Run(0.2f);
         Assert.Equal(PlayerState.Idle, agent.State);
+        player.AnimationController.EnterSlowMotion();
+        player.AnimationController.Animate(PlayerState.Idle, PlayerState.Hit);
+        Assert.Equal(0.25f, player.AnimationController.PlayerAnimator.speed);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -60,12 +60,13 @@ public class GameServicesTests : GameTest
         UnityPlayerNativeActivity.Scores[ChallengeBoard] = 40;
         LeaderboardsController boards = LeaderboardsController.instance;
         boards.OnPassSuccess(SimulationMode.Challenge, DifficultyLevel.Easy);
+        boards.OnPassSuccess(SimulationMode.Challenge, DifficultyLevel.Easy);
         Run("wait 0.1");
-        Assert.Equal(50, UnityPlayerNativeActivity.Scores[ChallengeBoard]);
+        Assert.Equal(60, UnityPlayerNativeActivity.Scores[ChallengeBoard]);
         boards.OnPassSuccess(SimulationMode.Challenge, DifficultyLevel.Medium);
-        Assert.Equal(65, UnityPlayerNativeActivity.Scores[ChallengeBoard]);
+        Assert.Equal(75, UnityPlayerNativeActivity.Scores[ChallengeBoard]);
         boards.OnPassSuccess(SimulationMode.Challenge, DifficultyLevel.Hard);
-        Assert.Equal(85, UnityPlayerNativeActivity.Scores[ChallengeBoard]);
+        Assert.Equal(95, UnityPlayerNativeActivity.Scores[ChallengeBoard]);
         boards.OnPassSuccess(SimulationMode.Practice, DifficultyLevel.Hard);
         Run("wait 0.1");
         Assert.Single(UnityPlayerNativeActivity.Scores);

@@ -15,6 +15,10 @@ public class MenuJobsTests : HostTest
         AudioController audio = AudioController.GetSharedInstance();
         Assert.Same(audio.MenuBackgroundMusic, audio.MusicAudio.clip);
         Assert.True(audio.MusicAudio.isPlaying);
+        audio.PlaySFXAudioClipWithDelay(AudioClipItem.ButtonSelection, false, 0.5f);
+        audio.PlaySFXAudioClip(AudioClipItem.ChoosePosition, false);
+        Run("wait 1");
+        Assert.Contains(audio.SFXAudioSources, source => source.clip == audio.ButtonSelection && source.isPlaying);
         Assert.Equal(1f, Settings.GeneralSettings.MusicVolume);
         Assert.True(Live<MenuSceneController>().MenuSceneGreenCourtBgGameObject.activeSelf);
         Assert.True(Live<MainMenuController>().MainMenuPanelGameObject.activeSelf);

@@ -70,6 +70,29 @@ public class CourtAndTrajectoryTests : IDisposable
     }
 
     [Fact]
+    public void OnARaisedCourtTipsLandAndSettersJumpAsOnTheFloor()
+    {
+        var hit = new Vector3(1, 3.2f, 0.5f);
+        var receiver = new Vector3(-4, 1, 1);
+        Vector3 onTheFloor = _trajectory.GetBallLandingPosition(HitType.OneHandedTip, 2.43f, hit, receiver);
+        _court.SideOrigin1.position += Vector3.up * 0.5f;
+        Vector3 raised = _trajectory.GetBallLandingPosition(HitType.OneHandedTip, 2.93f, hit + Vector3.up * 0.5f, receiver + Vector3.up * 0.5f);
+        Assert.True(Vector3.Distance(onTheFloor + Vector3.up * 0.5f, raised) < 0.001f, onTheFloor + " raised to " + raised);
+
+        var setter = new GameObject("Setter");
+        var locomotion = setter.AddComponent<PlayerLocomotionController>();
+        locomotion.PlayerAnimator = setter.AddComponent<Animator>();
+        Engine.Run(0.05f);
+        locomotion.Init();
+        locomotion.JumpForSet = true;
+        locomotion.SetJumpHeight = 0.4f;
+        locomotion.ChangeState(PlayerState.Idle, PlayerState.Set);
+        locomotion.PlayerAnimator.SetFloat("FingeringStraightJumpCurve", 1f);
+        Engine.Run(0.05f);
+        Assert.Equal(0.9f, setter.transform.position.y, 3);
+    }
+
+    [Fact]
     public void AttackFliesStraightAtFifteenUnitsASecond()
     {
         var positions = new BallPositionData

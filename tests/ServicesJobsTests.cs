@@ -37,6 +37,13 @@ public class ServicesJobsTests : HostTest
         Assert.Equal(10, achievement.currentConditionCount);
         Run("click MainMenuController AchivementsButtonSelected");
         Assert.True(Logged("[stand-in] achievement ACHIEVEMENT_ID_VS_PASS_EASY_10: unlocked"));
+        PlayerPrefs.SetInt("ACHIEVEMENT_ID_VS_PASS_HARD_10", 3);
+        UnityPlayerNativeActivity.SignInFails = true;
+        try { Restart(); }
+        finally { UnityPlayerNativeActivity.SignInFails = false; }
+        Assert.True(Logged("[stand-in] game services sign-in failed"));
+        Assert.Equal(3, PlayerPrefs.GetInt("ACHIEVEMENT_ID_VS_PASS_HARD_10"));
+        Assert.Equal(UnityPlayerNativeActivity.LocalUserId, PlayerPrefs.GetString("social_user_id"));
     }
 
     [Fact]

@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,8 @@ public class BannerRulesTests : IDisposable
         Assert.Equal(new[] { 1, 4 }, cache._cashedBannerInfoItems.Where(b => b.menuDisplay).Select(b => b.uid));
         Assert.Equal(cache._cashedBannerInfoItems, CasheManager.ConvertStringToBannerList(cache.LoadCashedData()));
         Assert.Equal(4, cache.GetNextUID(1, BannerLocation.DifficultyLevelPopup));
+        var downloaders = typeof(BannerManager).GetField("goDownloaders", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.Empty((List<ImageDownloader>)downloaders.GetValue(UnityEngine.Object.FindObjectOfType(typeof(BannerManager))));
     }
 
     [Fact]
@@ -85,6 +89,16 @@ public class ServicesRulesTests : HostTest
     }
 
     [Fact]
+    public void TheFirstPromptsEnabledRowOfThePromptSheetSetsBothSwitches()
+    {
+        Application.persistentDataPath = Data;
+        var downloader = new GameObject("LocalizationDownloader").AddComponent<LocalizationDownloader>();
+        downloader.DoSomethingWithTheData(LitJson.JsonMapper.ToObject<LitJson.JsonData[]>("[{\"Prompts Enabled\":\"No\"},{\"Prompts Enabled\":\"Yes\"}]"));
+        Assert.Equal("OFF", PlayerPrefs.GetString("PromptsEnabled"));
+        Assert.Equal("OFF", PlayerPrefs.GetString("PromptsEnabledInSettings"));
+    }
+
+    [Fact]
     public void HudStringsFollowTheSystemLanguage()
     {
         CultureInfo culture = CultureInfo.CurrentUICulture;
@@ -93,7 +107,7 @@ public class ServicesRulesTests : HostTest
             CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
             Assert.Equal("Glückwunsch!!", new LocalizationHud().GetHudString(LocalizationHudKeys.congratulations));
             CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-            Assert.Equal("Congratulations!!", new LocalizationHud().GetHudString(LocalizationHudKeys.congratulations));
+            Assert.Equal("Congratulations!!", LocalizationHud.instance.GetHudString(LocalizationHudKeys.congratulations));
         }
         finally { CultureInfo.CurrentUICulture = culture; }
     }

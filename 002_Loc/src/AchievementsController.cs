@@ -49,12 +49,14 @@ public class AchievementsController : MonoBehaviour {
     private void PostSetup(bool isSuccess) {
 
         // When a different user signs in, all local prefs are wiped, so progress is never mixed
-        // between accounts.
-        if ( PlayerPrefs.HasKey(_userIdKey) && PlayerPrefs.GetString(_userIdKey) != Social.localUser.id ) {
-            PlayerPrefs.DeleteAll();
-        }
+        // between accounts. A failed sign-in has no user, so the prefs and the stored id stay.
+        if ( isSuccess ) {
+            if ( PlayerPrefs.HasKey(_userIdKey) && PlayerPrefs.GetString(_userIdKey) != Social.localUser.id ) {
+                PlayerPrefs.DeleteAll();
+            }
 
-        PlayerPrefs.SetString( _userIdKey, Social.localUser.id );
+            PlayerPrefs.SetString( _userIdKey, Social.localUser.id );
+        }
 
         SetupAchievements( GetComponentsInChildren<Achievement>() );
     }

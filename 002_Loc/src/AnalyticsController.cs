@@ -233,7 +233,7 @@ public class AnalyticsController : MonoBehaviour
 
             _ga.LogEvent("special","prompts", "free_response_with_some_characters_entered",0);
         }
-		if (numberOfCharactersEntered == 0)
+		if (numberOfCharactersEntered == 0 && !isAcknowledge && !isMultipleChoice)
         {      
             _ga.LogEvent("special", "prompts", "free_response_with_no_characters_entered",0);
         }

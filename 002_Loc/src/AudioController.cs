@@ -244,11 +244,13 @@ public class AudioController : MonoBehaviour
 
     private System.Collections.IEnumerator PlaySFXAudioAfterSeconds(float timeDuration)
     {
+        // The source given the clip; later sounds move _referenceAudioSource on to another.
+        AudioSource audioSource = _referenceAudioSource;
         yield return new WaitForSeconds(timeDuration);
 
-        if (_referenceAudioSource.clip != null)
+        if (audioSource.clip != null)
         {
-            _referenceAudioSource.Play();
+            audioSource.Play();
         }
     }
 }

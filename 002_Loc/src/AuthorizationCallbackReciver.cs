@@ -45,8 +45,7 @@ public class AuthorizationCallbackReciver : MonoBehaviour {
 			Debug.Log("Log AuthResponce.responce IsSuccess: " + responce.IsSuccess + " AppID: " + responce.AppID);
 			((UserProfile)(Social.localUser as LocalUser)).SetUserID(responce.AppID);
 
-			// The callback receives true even when IsSuccess is false.
-			onCallbackReceived(true);
+			onCallbackReceived(responce.IsSuccess);
 
 		}
 	}

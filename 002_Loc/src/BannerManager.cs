@@ -114,6 +114,7 @@ public class BannerManager : MonoBehaviour
 				{
 					UnityEngine.Object.Destroy(goDownloaders[i].gameObject);
 				}
+				goDownloaders.Clear();
 
                 CasheManager.Instance().UpdateCashedList(downloadedBannerInfoItems);
 
@@ -126,7 +127,7 @@ public class BannerManager : MonoBehaviour
 
 	}
 
-    private void Destroy()
+    private void OnDestroy()
     {
         unityDataConnector.BannerInformationRecieved -= ResponceRecived;
     }

@@ -60,7 +60,7 @@ public class BannerMenuController : MonoBehaviour
 	{
 		if (!_isActive)
 		{
-			SetNextTexture(1);
+			SetNextTextureIfCurrentDefault();
 
 			LogAgregator.Log("BannersGameObject.SetActive(true);");
 

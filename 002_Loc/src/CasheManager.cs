@@ -98,6 +98,7 @@ public class CasheManager : MonoBehaviour {
                 loader = null;
             } else {
                 LogAgregator.Log("Photo wasn't loaded!" + _url);
+                loader.Dispose();
             }
         }
 

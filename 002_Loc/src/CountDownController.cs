@@ -84,6 +84,10 @@ public class CountDownController : MonoBehaviour
 	{
 		CountDownPanelGameObject.SetActive(false);
 		LoadingCamera.SetActive(false);
+		foreach (GameObject ball in Balls)
+		{
+			ball.SetActive(false);
+		}
 		_assetManager.UnLoadAssetsForScreen(UIScreen.CommonAssetSet2, false);
 		_isActive = false;
 	}

@@ -62,6 +62,8 @@ public class GameGestureController : MonoBehaviour {
     }
 
 	public void Hide() {
+        // A Show still loading is stopped, so it can't bring the panel back after this.
+        StopAllCoroutines();
         _isActive = false;
         GameGesturePanelGameObject.SetActive(false);
 

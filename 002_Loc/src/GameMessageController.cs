@@ -30,7 +30,7 @@ public class GameMessageController : MonoBehaviour {
 
     /// <summary>
     /// Assets load before the texts are set and the box is shown. Calling Show twice starts two
-    /// loads.
+    /// loads; Hide stops them.
     /// </summary>
     IEnumerator _Show (string title, string message, string additionalMessage = "") {
 
@@ -46,6 +46,7 @@ public class GameMessageController : MonoBehaviour {
     }
 
     public void Hide() {
+        StopAllCoroutines();
         _isActive = false;
         MessageBoxGameObject.SetActive(false);
 

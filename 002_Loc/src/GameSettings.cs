@@ -44,6 +44,8 @@ public class GameSettings
 	public GameSettings()
 	{
 		_generalSettings = new GeneralSettings();
+		// Hint modes start at 1 too; the general settings screen subtracts 1 for its selector.
+		_generalSettings.GameHintsShowMode = GameHintsShowMode.Once;
 		_avatarSettings = new AvatarSettings();
 		// Set explicitly because Gender's values start at 1; the avatar screen subtracts 1 from it
 		// to get a selector index.

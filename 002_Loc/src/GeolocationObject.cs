@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Xml;
+using System.Globalization;
 
 	/// <summary>
 	/// Finds the player's country code by reverse geocoding the device position and keeps it in
@@ -90,7 +91,7 @@ using System.Xml;
 	        // Stopped as soon as one position has been read.
 	        Input.location.Stop();
 
-    	    WWW www = new WWW("https://maps.googleapis.com/maps/api/geocode/xml?latlng=" + latitude + "," + longitude + "&sensor=true");
+    	    WWW www = new WWW("https://maps.googleapis.com/maps/api/geocode/xml?latlng=" + latitude.ToString(CultureInfo.InvariantCulture) + "," + longitude.ToString(CultureInfo.InvariantCulture) + "&sensor=true");
         	yield return www;
 
 	        if (www.error != null)

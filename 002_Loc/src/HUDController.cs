@@ -141,10 +141,10 @@ public class HUDController : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Unloads the same two sets _Show loaded; calling Hide while _Show is still loading leaves the
-	/// panel to be activated afterwards.
+	/// Unloads the same two sets _Show loaded; calling Hide while _Show is still loading stops it.
 	/// </summary>
 	public void Hide() {
+        StopAllCoroutines();
         _isActive = false;
         HUDPanelGameObject.SetActive (false);
         _assetManager.UnLoadAssetsForScreen(UIScreen.CommonAssetSet2, false);

@@ -21,8 +21,8 @@ public class HelpController : MonoBehaviour {
     bool _isActive;
     float _kHelpPageDelay;
     TweenAlpha _tweenAlpha;
-    float _animDuration;
-    float _animDelay;
+    float _animDuration = 0.2f;
+    float _animDelay = 0.2f;
 
     public event EventHandler<ScreenDismissedEventArgs> ScreenDismissed;
 

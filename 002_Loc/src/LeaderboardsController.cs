@@ -17,8 +17,9 @@ public class LeaderboardsController: MonoBehaviour
 		get
 		{
 			// Built with new instead of AddComponent, so Unity never attaches this MonoBehaviour
-			// to a GameObject.
-			if (_instance == null)
+			// to a GameObject; such an object compares equal to null, so the reference itself is
+			// tested.
+			if ((object)_instance == null)
 			_instance = new LeaderboardsController();
 			
 			return _instance;
@@ -71,7 +72,7 @@ public class LeaderboardsController: MonoBehaviour
 		if (_modeToLeaderboardId.ContainsKey (simulationMode)) {
 			Debug.Log("passSuccess " + simulationMode + " "+ difficulty +" _yourCachedScore:"+_yourCachedScore [simulationMode] + " _yourCachedScore == -1: " + (_yourCachedScore [simulationMode] == -1));
 			// Passes made while the load is still pending also see -1 and start loads of their
-			// own.
+			// own; only the first reply takes the board's score.
 			if(_yourCachedScore [simulationMode] == -1)
 			{
 				Social.LoadScores (_modeToLeaderboardId [simulationMode], (scores) =>{ OnLoadedScores(scores, simulationMode, difficulty);});
@@ -88,16 +89,20 @@ public class LeaderboardsController: MonoBehaviour
 		Debug.Log ("Social.localUser.id: " + Social.localUser.id + "|  ");
 
 		// If the board has no row for the local user, the score starts at 0, so the first Easy
-		// pass reports 10.
-		_yourCachedScore [simulationMode] = 0;
-		foreach(var itScore in scores)
+		// pass reports 10. A later reply of a pass made before the first came back only adds its
+		// points to the score known by then.
+		if(_yourCachedScore [simulationMode] == -1)
 		{
-			Debug.Log("itScore.userID: " + itScore.userID + "|  ");
-			if(itScore.userID == Social.localUser.id)
+			_yourCachedScore [simulationMode] = 0;
+			foreach(var itScore in scores)
 			{
-				Debug.Log("Score cashed: " + itScore.value);
-				_yourCachedScore [simulationMode] = itScore.value;
-				break;
+				Debug.Log("itScore.userID: " + itScore.userID + "|  ");
+				if(itScore.userID == Social.localUser.id)
+				{
+					Debug.Log("Score cashed: " + itScore.value);
+					_yourCachedScore [simulationMode] = itScore.value;
+					break;
+				}
 			}
 		}
 		

@@ -5,12 +5,12 @@ using UnityEngine;
 public class LocalizationDownloader : MonoBehaviour {
 
     public UnityDataConnector unityDataConnector;
-    private bool _showPromptsFlagChecked = true;
+    private bool _showPromptsFlagChecked = false;
     void Start() {
         unityDataConnector.LocalizationRecieved += ResponceRecived;
     }
 
-    void Destroy() {
+    void OnDestroy() {
         unityDataConnector.LocalizationRecieved -= ResponceRecived;
     }
 

@@ -74,7 +74,7 @@ public class LocalizationHud  {
 	
 	public static LocalizationHud instance {
 		get {
-			return _instance;
+			return _instance ?? (_instance = new LocalizationHud());
 		}
 	}
 }

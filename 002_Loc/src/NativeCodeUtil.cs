@@ -27,7 +27,7 @@ public class NativeCodeUtil {
 			if(_iOsMajorVersion < 0)
 			{
 				string currentiOsVersion = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty);
-				float.TryParse(currentiOsVersion.Substring(0, 1), out _iOsMajorVersion);
+				float.TryParse(currentiOsVersion.Split('.')[0], out _iOsMajorVersion);
 			}
 			return _iOsMajorVersion;
 		}
@@ -38,7 +38,9 @@ public class NativeCodeUtil {
         Debug.Log("ShowRateUsPopup()");
 		string currentBuildType = GetCurrentBuildType ();
 
-		if (currentBuildType == NativeCodeUtilsKey.platformAmazon) {
+		if (currentBuildType == NativeCodeUtilsKey.platformIos) {
+			Application.OpenURL(string.Format(iOsMajorVersion >= 7 ? _ios7UrlPart : _iosUrlPart, iosId));
+		}else if (currentBuildType == NativeCodeUtilsKey.platformAmazon) {
 			var unity3dUtil = new AndroidJavaClass("com.belvazo.Unity3dUtil");
 			unity3dUtil.CallStatic("ShowRateUsPopupAmazon");
 		}else {
@@ -171,6 +173,8 @@ public class NativeCodeUtil {
 		string buildType = GetCurrentBuildType ();
 		if (buildType == NativeCodeUtilsKey.platformAmazon) {
 			Debug.Log (" LoadScore amazon");
+			AndroidJavaClass _pluginClass = new AndroidJavaClass ("com.belvazo.belvazo.UnityPlayerNativeActivity");
+			_pluginClass.CallStatic ("LoadLeaderboardScores", leaderboardID, idFn);
 		}else if (buildType == NativeCodeUtilsKey.platformGooglePlay) {
 			Debug.Log (" LoadScore android");
 			AndroidJavaClass _pluginClass = new AndroidJavaClass ("com.belvazo.belvazo.UnityPlayerNativeActivity");

@@ -70,9 +70,9 @@ public class PausableWaitManager : MonoBehaviour {
             {
                 wait.Invalidate();
             }
-        }
 
-        s_pausableWaitList.Clear();
+            s_pausableWaitList.Clear();
+        }
         s_isPaused = false;
     }
 

@@ -12,6 +12,7 @@ public class PlayerAnimationController : MonoBehaviour {
 	
 	private bool _isInPrimaryRole;
 	private float _locomotionAnimationSpeed = 1.0f;
+	private float _stateAnimationSpeed = 1.0f;
 	
 	public bool IsInPrimaryRole {
 		get { return _isInPrimaryRole; }
@@ -35,9 +36,9 @@ public class PlayerAnimationController : MonoBehaviour {
 			} else {
 				PlayerAnimator.SetFloat("LocomotionAnimationIndex", 0);
 			}
-			// Only forward and back walking use the locomotion speed; every other state resets the
-			// speed to 1, which also overrides slow motion and pause.
-			PlayerAnimator.speed = _locomotionAnimationSpeed;
+			// Only forward and back walking use the locomotion speed; every other state plays at 1.
+			// Pause and slow motion still hold over either.
+			_stateAnimationSpeed = _locomotionAnimationSpeed;
 		} else if (toState == PlayerState.WalkLeft || toState == PlayerState.WalkRight) {
 			// Side-step clip by speed: above 1.5 is fast (2 or 3), above 1.0 is medium (1),
 			// otherwise slow (0). Only the fast clip depends on role.
@@ -60,10 +61,11 @@ public class PlayerAnimationController : MonoBehaviour {
 					PlayerAnimator.SetFloat("LocomotionAnimationIndex", 0);
 				}
 			}
-			PlayerAnimator.speed = 1.0f;
+			_stateAnimationSpeed = 1.0f;
 		} else{
-			PlayerAnimator.speed = 1.0f;
+			_stateAnimationSpeed = 1.0f;
 		}
+		PlayerAnimator.speed = _isPaused ? 0 : _isInSlowMotion ? 0.25f : _stateAnimationSpeed;
 		PlayerAnimator.SetBool(fromState.ToString(), false);
 		PlayerAnimator.SetBool(toState.ToString(), true);
 	}
@@ -80,6 +82,7 @@ public class PlayerAnimationController : MonoBehaviour {
 		_isPaused = false;
 		_isInSlowMotion = false;
 		_isInPrimaryRole = false;
+		_stateAnimationSpeed = 1.0f;
 		
 		PlayerAnimator.speed = 1.0f;
 		
@@ -110,7 +113,7 @@ public class PlayerAnimationController : MonoBehaviour {
 		if (_isInSlowMotion) {
 			PlayerAnimator.speed = 0.25f;
 		} else {
-			PlayerAnimator.speed = 1;
+			PlayerAnimator.speed = _stateAnimationSpeed;
 		}
 	}
 	
@@ -126,7 +129,7 @@ public class PlayerAnimationController : MonoBehaviour {
 		_isInSlowMotion = false;
 		
 		if (!_isPaused) {
-			PlayerAnimator.speed = 1;
+			PlayerAnimator.speed = _stateAnimationSpeed;
 		}
 	}
 }

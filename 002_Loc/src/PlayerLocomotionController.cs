@@ -262,9 +262,7 @@ public class PlayerLocomotionController : MonoBehaviour
 				if(jumpCurveValue > 0.1f)
 				{
 					float jumpHeight = _setJumpHeight * jumpCurveValue;
-					// Unlike hit and block, set jump height is not added to ground height, so it
-					// is an absolute y.
-					locationCorrection.y = jumpHeight;
+					locationCorrection.y = _groundHeight + jumpHeight;
 					transform.position = locationCorrection;
 				}
 				else

@@ -134,10 +134,9 @@ public class PlayerState
 	
 	public static bool operator == (PlayerState x, PlayerState y)
 	{
-		// Any null operand makes both == and != return false, so x == null cannot detect null; use
-		// ReferenceEquals.
+		// Two nulls are equal; a null and a state are not.
 		if( (object.ReferenceEquals(x, null)) || (object.ReferenceEquals(y, null)) )
-			return false;
+			return object.ReferenceEquals(x, y);
 					
 		return x.State == y.State;
 	}
@@ -145,7 +144,7 @@ public class PlayerState
 	public static bool operator != (PlayerState x, PlayerState y)
 	{
 		if( (object.ReferenceEquals(x, null)) || (object.ReferenceEquals(y, null)) )
-			return false;
+			return !object.ReferenceEquals(x, y);
 			
 		return !(x.State == y.State);
 	}

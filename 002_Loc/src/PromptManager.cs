@@ -143,8 +143,8 @@ public class PromptManager : MonoBehaviour
 	private List<PromptItem> GetItemsPromptBeforeGame()
 	{
 		var result = GetItemsForCurrentPosition();
-		// Phase names are matched case-sensitively here, although parsing accepts any case.
-		result = result.FindAll(x => x.deliveryPhase == "Both" || x.deliveryPhase == "Pre");
+		// Phase names are matched in any case, as parsing accepts them.
+		result = result.FindAll(x => string.Equals(x.deliveryPhase, "Both", StringComparison.OrdinalIgnoreCase) || string.Equals(x.deliveryPhase, "Pre", StringComparison.OrdinalIgnoreCase));
 
 		return result;
 	}
@@ -152,7 +152,7 @@ public class PromptManager : MonoBehaviour
 	private List<PromptItem> GetItemsPromptAfterGame()
 	{
 		var result = GetItemsForCurrentPosition();
-		result = result.FindAll(x => x.deliveryPhase == "Both" || x.deliveryPhase == "Post");
+		result = result.FindAll(x => string.Equals(x.deliveryPhase, "Both", StringComparison.OrdinalIgnoreCase) || string.Equals(x.deliveryPhase, "Post", StringComparison.OrdinalIgnoreCase));
 
 		return result;
 	}
@@ -226,8 +226,7 @@ public class PromptManager : MonoBehaviour
 				}
 			}
 
-			// Only 2, 3 or 4 options have a popup. For any other count nothing is shown and
-			// _currentShownPrompt keeps the previous popup.
+			// Only 2, 3 or 4 options have a popup; parsing lets no other count through.
 			switch (splittedAnswers.Count)
 			{
 				case 2:
@@ -300,17 +299,17 @@ public class PromptManager : MonoBehaviour
 		_gameSceneController.InteractionController.Enable();
 		_currentShownPrompt.onSendEvent -= OnSendEvent;
 
-		if (_currentShownPrompt.CurrentPromptItem.feedbackStyle == "Additional Pop-up")
+		if (string.Equals(_currentShownPrompt.CurrentPromptItem.feedbackStyle, "Additional Pop-up", StringComparison.OrdinalIgnoreCase))
 		{
 			ShowFeedbackPopup();
 		}
 
-		if (_currentShownPrompt.CurrentPromptItem.feedbackStyle == "Highlight Correct Answer")
+		if (string.Equals(_currentShownPrompt.CurrentPromptItem.feedbackStyle, "Highlight Correct Answer", StringComparison.OrdinalIgnoreCase))
 		{
 			StartCoroutine(CoWaitAndClosePopup());
 		}
 
-		if (_currentShownPrompt.CurrentPromptItem.feedbackStyle == "None")
+		if (string.Equals(_currentShownPrompt.CurrentPromptItem.feedbackStyle, "None", StringComparison.OrdinalIgnoreCase))
 		{
 			_currentShownPrompt.HidePopup();
 			StartCoroutine(CoWaitAndClosePopup());
@@ -432,6 +431,10 @@ public class PromptManager : MonoBehaviour
 				    promptItem.responseText.ToLower() != "Text Box".ToLower() &&
 				    promptItem.responseText.ToLower() != "N/A".ToLower())
 					isDataCorrect = false;
+				// Multiple choice has a popup for 2, 3 or 4 options only.
+				int optionCount = promptItem.responseText.Split(',').Count(x => x.Trim() != string.Empty);
+				if (promptItem.responseType == "MC" && (optionCount < 2 || optionCount > 4))
+					isDataCorrect = false;
 			}
 
 			else
@@ -506,11 +509,10 @@ public class PromptManager : MonoBehaviour
 			{
 				try
 				{
-					// Only FormatException is caught. An out-of-range number raises
-					// OverflowException, which is not handled here.
+					// A number that is no integer or out of range makes the data invalid.
 					promptItem.index = Convert.ToInt32(parsedJsonData["Prompt Index"].ToString().Trim());
 				}
-				catch (FormatException e)
+				catch (Exception e)
 				{
 					Debug.Log(e);
 					isDataCorrect = false;
@@ -543,7 +545,16 @@ public class PromptManager : MonoBehaviour
 
 	void ParseJsonData(string response)
 	{
-		var jsonData = JsonMapper.ToObject<JsonData[]>(response);
+		JsonData[] jsonData;
+		try
+		{
+			jsonData = JsonMapper.ToObject<JsonData[]>(response);
+		}
+		catch (JsonException)
+		{
+			// Stored data that is no JSON array is replaced by the built-in set, as invalid data is.
+			jsonData = JsonMapper.ToObject<JsonData[]>(_consistanceResponse);
+		}
 		var lastUpdateDateJsonData = jsonData.ToList();
 
 		GetPromptItemsFromJson(lastUpdateDateJsonData);

@@ -213,8 +213,8 @@ public class ScreenAssetManager  : MonoBehaviour {
 					    {
 						   yield return www;
 
-						   // On error the bundle is not added, and the lookup that follows then
-						   // throws KeyNotFoundException.
+						   // On error the bundle is not added, and the lookup that follows finds
+						   // nothing, so the atlas gets no texture.
 						   if (www.error == null) {
 							       this._screenAssetBundleList.Add(bundleName, www.assetBundle);
 						   }
@@ -224,8 +224,10 @@ public class ScreenAssetManager  : MonoBehaviour {
 					    }
 				    }
 
-				    AssetBundle bundle = this._screenAssetBundleList[bundleName];
-            		screenAtlasMainTexture = (Texture)bundle.LoadAsset(atlasName,typeof(Texture2D));
+				    AssetBundle bundle;
+				    if (this._screenAssetBundleList.TryGetValue(bundleName, out bundle)) {
+            			screenAtlasMainTexture = (Texture)bundle.LoadAsset(atlasName,typeof(Texture2D));
+				    }
 				} else {
 					screenAtlasMainTexture  = (Texture)Resources.Load( atlasName, typeof( Texture2D ) );
 
@@ -299,10 +301,13 @@ public class ScreenAssetManager  : MonoBehaviour {
 
 					// Identify the correct AssetBundle
 					UIScreenResolution currentResolution = this._deviceResolution;
-					// This mapping covers only Splash and iPadRetina. It differs from the one used
-					// in loading, so the bundle names here can differ from those loaded.
-					if ( uiScreen != UIScreen.Splash  && (currentResolution != UIScreenResolution.iPadRetina) ) {
-						currentResolution = UIScreenResolution.iPad;
+					// The same mapping as in loading, so the bundle name is the one loaded.
+					if ( uiScreen != UIScreen.Splash && uiScreen != UIScreen.MenuSceneBgGreen && uiScreen != UIScreen.MenuSceneBgRed && (currentResolution != UIScreenResolution.iPadRetina) ) {
+						if ( currentResolution == UIScreenResolution.iPhoneRetina6Plus ) {
+							currentResolution = UIScreenResolution.iPadRetina;
+						} else {
+							currentResolution = UIScreenResolution.iPad;
+						}
 					}
 
 					string bundleName = uiScreen.ToString() + "_" + currentResolution;

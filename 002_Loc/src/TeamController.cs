@@ -195,9 +195,10 @@ public class TeamController : MonoBehaviour {
 		// The first character of SettingCode is dropped and the rest is read as the set height in
 		// feet; an empty code throws here.
 		string valueToParse = scenario.SettingCode.Substring(1); // b1 contains the height or t1
-		// If parsing fails TryParse writes 0, not the default of 1 set above, so the set apex sits
-		// at net height.
-		float.TryParse(valueToParse, out _setTrajectoryHeightFromNetInFeet);
+		// If parsing fails the default of 1 set above stays.
+		float setHeightInFeet;
+		if (float.TryParse(valueToParse, out setHeightInFeet))
+			_setTrajectoryHeightFromNetInFeet = setHeightInFeet;
 
 		if(CurrentRole == TeamRole.Offensive) {
 			_initialPlayerPositions = scenario.InitialOffensivePlayerPositions;

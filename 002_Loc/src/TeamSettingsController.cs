@@ -338,6 +338,8 @@ public class TeamSettingsController : MonoBehaviour {
 		_tweenPositionDivision.to = _divisionPositionTo;
 		_tweenPositionDivision.duration = 0.01f;
 		_tweenPositionDivision.PlayReverse();
+		_tweenAlphaForDivision.duration = 0.01f;
+		_tweenAlphaForDivision.PlayReverse();
 		
 		_tweenPositionbgSpriteOppenentteam.from = _opponentCharacterBgPositionFrom;
 		_tweenPositionbgSpriteOppenentteam.to = _opponentCharacterBgPositionTo;

@@ -59,6 +59,7 @@ public class TimerController : MonoBehaviour{
 					
 					MoveInstructionGameObject.SetActive(false);
 					WatchInstructionGameObject.SetActive(false);
+					StopTimer();
 				}
 			}
 			

@@ -457,12 +457,13 @@ public class TrajectoryHelper : MonoBehaviour{
 		
 		float endYPos = hitStartPosition.y - ballReceivingPosition.y;
 		
-		// Solves the tip parabola for where it meets height zero; the positive root is swapped for
-		// the negative one so the landing falls on the receiver side of the net.
-		float p = distToHitStartPosFromNet + Mathf.Sqrt(-hitStartPosition.y / a);
+		// Solves the tip parabola, with heights relative to the receiver, for where it meets height
+		// zero; the positive root is swapped for the negative one so the landing falls on the
+		// receiver side of the net.
+		float p = distToHitStartPosFromNet + Mathf.Sqrt(-endYPos / a);
 		
 		if(p > 0){
-			p = distToHitStartPosFromNet - Mathf.Sqrt(-hitStartPosition.y / a);
+			p = distToHitStartPosFromNet - Mathf.Sqrt(-endYPos / a);
 		}
 		
 		angleOfDepression.Normalize();
@@ -510,7 +511,7 @@ public class TrajectoryHelper : MonoBehaviour{
 		// Keeps the roll shot's apex at least 0.5 above the gap between hit and receiver heights
 		// before solving for the landing distance.
 		if(endYPos - (hitStartPosition.y - ballReceivingPosition.y) < 0.5f){
-			endYPos += 0.5f;
+			endYPos = (hitStartPosition.y - ballReceivingPosition.y) + 0.5f;
 		}
 		
 		float p = distToTipStart + Mathf.Sqrt(-endYPos / a);

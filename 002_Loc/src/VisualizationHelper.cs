@@ -359,19 +359,18 @@ public class VisualizationHelper : MonoBehaviour
 			if (j != (TrajectoryResolution - 1))
 			{
 				// This divides by Resolution rather than Resolution - 1, so the look-ahead sample
-				// does not fall on the next ring's percent. The reused variable also feeds the UV
-				// v of this ring.
-				percent = (j + 1)/((float)TrajectoryResolution);
+				// does not fall on the next ring's percent. The ring's own percent stays for its UV v.
+				float nextPercent = (j + 1)/((float)TrajectoryResolution);
 
 				Vector3 nextPoint = Vector3.zero;
 				
 				if(trajectoryData.IsParabolic)
 				{
-					nextPoint = TrajectoryHelper.GetSharedTrajectoryHelper().GetPointOnTrajectoryAtTime(trajectoryData, (percent * trajectoryFactorToGenerateMesh));
+					nextPoint = TrajectoryHelper.GetSharedTrajectoryHelper().GetPointOnTrajectoryAtTime(trajectoryData, (nextPercent * trajectoryFactorToGenerateMesh));
 				}
 				else
 				{
-					nextPoint = Vector3.Lerp(trajectoryData.StartPosition, trajectoryData.EndPosition, (percent * trajectoryFactorToGenerateMesh));
+					nextPoint = Vector3.Lerp(trajectoryData.StartPosition, trajectoryData.EndPosition, (nextPercent * trajectoryFactorToGenerateMesh));
 				}
 
 				// The travel direction is stored in _normal and acts as the tube axis; the ring

@@ -3,6 +3,7 @@
 // It signs the user in with a local id and keeps the game's achievements (achievements.txt, the
 // server's list) and leaderboard scores in one JSON file under persistentDataPath, read at sign-in;
 // replies go by UnitySendMessage to the receiver that the game names, method CallbackRecieved.
+// Only a test's own call makes the sign-in fail, as it does offline.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,6 +20,7 @@ namespace com.belvazo.belvazo
         /// <summary>The achievements unlocked on this server, as read at sign-in from the account's file.</summary>
         public static readonly HashSet<string> Unlocked = new HashSet<string>();
         public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
+        public static bool SignInFails;
 
         static void Reply(string receiver, string message) { UnityPlayer.UnitySendMessage(receiver, "CallbackRecieved", message); }
 
@@ -38,6 +40,12 @@ namespace com.belvazo.belvazo
         public static void LoginToGMS(string receiver)
         {
             Load();
+            if (SignInFails)
+            {
+                Debug.Log("[stand-in] game services sign-in failed");
+                Reply(receiver, "{\"IsSuccess\":false,\"AppID\":\"\"}");
+                return;
+            }
             Debug.Log("[stand-in] game services sign-in: " + LocalUserId);
             Reply(receiver, "{\"IsSuccess\":true,\"AppID\":\"" + LocalUserId + "\"}");
         }
