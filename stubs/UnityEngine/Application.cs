@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's platform services: Application, PlayerPrefs (kept in a file under
 // persistentDataPath), Screen, Input (fed by the host), Debug (prints), Resources (the data files
-// under 002_Loc/Resources, else blank placeholders), WWW (file:// and http:// URLs), Caching,
+// under game/Resources, else blank placeholders), WWW (file:// and http:// URLs), Caching,
 // AssetBundle, SystemInfo and the attributes the game's files carry.
 using System;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-data");
-        public static string dataPath { get { return Engine.ProjectPath("002_Loc"); } }
+        public static string dataPath { get { return Engine.ProjectPath("game"); } }
         public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static string loadedLevelName { get { return Engine.loadedLevelName; } }
@@ -190,7 +190,7 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, null); }
 
         /// <summary>
-        /// A data file under 002_Loc/Resources (a plain-text PPM image, read into a Texture2D),
+        /// A data file under game/Resources (a plain-text PPM image, read into a Texture2D),
         /// else a blank placeholder of the type asked: a prefab GameObject holding a blank UIFont
         /// (names ending in "Font") or UIAtlas, a blank Texture2D, AudioClip or other asset.
         /// </summary>
@@ -199,7 +199,7 @@ namespace UnityEngine
             string key = path + "|" + type;
             Object asset;
             if (_loaded.TryGetValue(key, out asset) && asset) return asset;
-            string file = Engine.ProjectPath("002_Loc/Resources/" + path + ".ppm");
+            string file = Engine.ProjectPath("game/Resources/" + path + ".ppm");
             if (File.Exists(file))
             {
                 var texture = new Texture2D(2, 2);

@@ -60,13 +60,13 @@ namespace UnityEngine
 
         static string _projectRoot;
 
-        /// <summary>A path under the project's root (the folder that holds 002_Loc).</summary>
+        /// <summary>A path under the project's root (the folder that holds game).</summary>
         public static string ProjectPath(string relative)
         {
             if (_projectRoot == null)
             {
                 var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-                while (dir != null && !System.IO.Directory.Exists(System.IO.Path.Combine(dir.FullName, "002_Loc"))) dir = dir.Parent;
+                while (dir != null && !System.IO.Directory.Exists(System.IO.Path.Combine(dir.FullName, "game"))) dir = dir.Parent;
                 _projectRoot = dir != null ? dir.FullName : System.IO.Directory.GetCurrentDirectory();
             }
             return System.IO.Path.Combine(_projectRoot, relative);
