@@ -59,7 +59,7 @@ public class Achievement : MonoBehaviour, IAchievement {
         PlayerPrefs.SetInt(id, currentConditionCount);
         Debug.Log("should report progress now :" + id + ": progress : " + 100.0 * currentConditionCount / conditionCount);
         // For example, 3 of 10 reports 30.0.
-        Social.ReportProgress( _id, 100.0 * currentConditionCount/conditionCount, (bool b) => { OnReportProgress( _id, b ); if (callback != null) callback(b); } );
+        Social.ReportProgress( _id, 100.0 * currentConditionCount/conditionCount, (bool isSuccess) => { OnReportProgress( _id, isSuccess ); if (callback != null) callback(isSuccess); } );
 	}
 
     protected void Finish() {

@@ -102,7 +102,7 @@ public class AppController : MonoBehaviour
 
     void SceneDismissed(object sender, SceneNavigationEventArgs eventArgs)
     {
-        switch((Scene)eventArgs.FromScene)
+        switch(eventArgs.FromScene)
         {
             // Flick on the Splash Screen            
             case Scene.SplashScene:

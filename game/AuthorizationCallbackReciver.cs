@@ -43,7 +43,7 @@ public class AuthorizationCallbackReciver : MonoBehaviour {
 			// The local user's id is set from AppID before callbacks fire, which
 			// LeaderboardsController relies on when it matches score rows.
 			Debug.Log("Log AuthResponce.responce IsSuccess: " + responce.IsSuccess + " AppID: " + responce.AppID);
-			((UserProfile)(Social.localUser as LocalUser)).SetUserID(responce.AppID);
+			(Social.localUser as LocalUser).SetUserID(responce.AppID);
 
 			onCallbackReceived(responce.IsSuccess);
 

@@ -58,13 +58,13 @@ public class AvatarSettingsController : MonoBehaviour
 		// Height is stored as decimal feet. For example 6.4167 gives 6 feet and a fraction of
 		// 0.4167, which times 12 rounds to 5 inches.
 		int intFeets = (int)avatarHeight;
-		float tempHeight = avatarHeight-intFeets;
+		float fractionalHeight = avatarHeight-intFeets;
 		
 		int inches = 0;
-		if(tempHeight>0)
+		if(fractionalHeight>0)
 		{
-			tempHeight = tempHeight*12;
-			inches = Mathf.RoundToInt(tempHeight);
+			fractionalHeight = fractionalHeight*12;
+			inches = Mathf.RoundToInt(fractionalHeight);
 		}
 		
 		_selectedHeightInFeet = intFeets;
@@ -106,7 +106,7 @@ public class AvatarSettingsController : MonoBehaviour
 	
 	public void ChangeAvatar()
 	{
-		Gender selectedGender = (Gender)((int)AvatarSelectorController.SelectedOptionIndex+1);
+		Gender selectedGender = (Gender)(AvatarSelectorController.SelectedOptionIndex+1);
 		AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender = selectedGender;
 		ThreeDViewController.Show(SettingsTab.Avatar);
 
@@ -169,8 +169,8 @@ public class AvatarSettingsController : MonoBehaviour
 			}
 		}
 		
-		UITexture triangleGameObject = (UITexture)SkinColorTriangleGameObject.GetComponent("UITexture");
-		triangleGameObject.material.SetColor("_FillColor",playerColor);
+		UITexture triangleTexture = (UITexture)SkinColorTriangleGameObject.GetComponent("UITexture");
+		triangleTexture.material.SetColor("_FillColor",playerColor);
 	}
 	
 	/// <summary>

@@ -119,7 +119,7 @@ public class BallController : MonoBehaviour {
 	}
 	
 	public void EnterSlowMotion() {
-		_timeScale = 0.25f;
+		_timeScale = BelvaZoCommon.kSlowMotionTimeScale;
 	}
 	
 	public void ExitSlowMotion() {

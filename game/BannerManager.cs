@@ -227,20 +227,20 @@ public class BannerManager : MonoBehaviour
                     " Length2: " + _bannerInfoItems[i].lastUpdateDate.Length);
 
 
-                var str1 = CasheManagerScript._cashedBannerInfoItems[itemIndexInCasheIfItPresent].lastUpdateDate.Trim();
-                var str2 = _bannerInfoItems[i].lastUpdateDate.Trim();
+                var cachedDate = CasheManagerScript._cashedBannerInfoItems[itemIndexInCasheIfItPresent].lastUpdateDate.Trim();
+                var serverDate = _bannerInfoItems[i].lastUpdateDate.Trim();
 
                 // The dates are compared as trimmed strings with exact, case-sensitive equality.
                 // Any textual difference, even in formatting alone, triggers a re-download.
-                if (!str1.Equals(str2))
+                if (!cachedDate.Equals(serverDate))
                 {
-                    LogAgregator.Log("!!!! str1.Equals(str2) == false Str1: " + str1 + " Str2: " + str2);
+                    LogAgregator.Log("!!!! str1.Equals(str2) == false Str1: " + cachedDate + " Str2: " + serverDate);
 
                     isItemNeedToBeCashed = true;
                 }
                 else
                 {
-                    LogAgregator.Log("!!!! str1.Equals(str2) != false Str1: " + str1 + " Str2: " + str2);
+                    LogAgregator.Log("!!!! str1.Equals(str2) != false Str1: " + cachedDate + " Str2: " + serverDate);
                 }
             }
             else

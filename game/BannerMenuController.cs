@@ -15,7 +15,7 @@ public class BannerMenuController : MonoBehaviour
 	public  UITexture			uiTexture;
 	public  BannerInfo			currentBannerInfo;
 	
-	private Texture2D			texture2D;
+	private Texture2D			currentTexture;
 	
 	[SerializeField]
 	private GameObject[] 		switchingButtons;
@@ -48,12 +48,11 @@ public class BannerMenuController : MonoBehaviour
 	{
 		// The next uid depends on currentUid and direction, so currentUid must be updated before
 		// the texture and info are fetched.
-		int uid  = 	   CasheManager.Instance().GetNextUID(currentUid,location, direction);
-		currentUid =   uid;
-		texture2D  =   CasheManager.Instance().GetTextureByUID(currentUid);
+		currentUid =   CasheManager.Instance().GetNextUID(currentUid,location, direction);
+		currentTexture  =   CasheManager.Instance().GetTextureByUID(currentUid);
 		currentBannerInfo = CasheManager.Instance().GetBannerInfoByUID(currentUid);
 		
-		uiTexture.mainTexture = texture2D;
+		uiTexture.mainTexture = currentTexture;
 	}
 	
 	public void Show()

@@ -22,7 +22,7 @@ public class ButtonNameEventArgs: EventArgs
 	/// <summary>
 	/// Holds the ButtonNameKey value of the clicked button.
 	/// </summary>
-	public string Test
+	public string ButtonName
 	{
 		get { return _buttonName; }
 	}	

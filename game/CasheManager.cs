@@ -86,7 +86,7 @@ public class CasheManager : MonoBehaviour {
 
                 // Removing before re-adding keeps one record per uid and moves the refreshed one
                 // to the end of the list.
-                int itemIndex = _cashedBannerInfoItems.FindIndex(itindex => itindex.uid == itemsToDownload[it].uid);
+                int itemIndex = _cashedBannerInfoItems.FindIndex(banner => banner.uid == itemsToDownload[it].uid);
                 if (itemIndex > -1) {
                     _cashedBannerInfoItems.RemoveAt(itemIndex);
                 }
@@ -104,9 +104,9 @@ public class CasheManager : MonoBehaviour {
 
         // Runs once after the whole batch, even when no image loaded, so controllers still showing
         // the default can switch.
-        BannerMenuController[] bannerController = FindObjectsOfType<BannerMenuController>();
+        BannerMenuController[] bannerControllers = FindObjectsOfType<BannerMenuController>();
 
-        foreach (BannerMenuController itBannerController in bannerController) {
+        foreach (BannerMenuController itBannerController in bannerControllers) {
             itBannerController.SetNextTextureIfCurrentDefault();
         }
 
@@ -131,7 +131,7 @@ public class CasheManager : MonoBehaviour {
     /// Returns an empty string when no cache file exists yet.
     /// </summary>
     public string LoadCashedData() {
-        object loadedCache;
+        string loadedCache;
 
         if (File.Exists(Application.persistentDataPath + "/filename.dat")) {
 
@@ -145,7 +145,7 @@ public class CasheManager : MonoBehaviour {
             loadedCache = string.Empty;
         }
 
-        return loadedCache.ToString();
+        return loadedCache;
     }
 
     /// <summary>
@@ -239,10 +239,10 @@ public class CasheManager : MonoBehaviour {
                 nextUID = 0;
             }
         } else {
-            currentUidIndex = bannerList.FindIndex(itindex => itindex.uid == currentUid);
+            currentUidIndex = bannerList.FindIndex(banner => banner.uid == currentUid);
             if (currentUidIndex > -1) {
-                int nextItemID = (currentUidIndex + bannerList.Count() + direction) % bannerList.Count();
-                nextUID = bannerList[nextItemID].uid;
+                int nextItemIndex = (currentUidIndex + bannerList.Count() + direction) % bannerList.Count();
+                nextUID = bannerList[nextItemIndex].uid;
             } else {
                 nextUID = 0; //show default banner.
             }
@@ -252,17 +252,17 @@ public class CasheManager : MonoBehaviour {
     }
 
     public Texture2D GetTextureByUID(int currentUid) {
-        Texture2D texture2D;
+        Texture2D texture;
         if (currentUid == 0) {
-            texture2D = defaultTexture;
+            texture = defaultTexture;
         } else {
-            int currentUidIndex = _cashedBannerInfoItems.FindIndex(itindex => itindex.uid == currentUid);
+            int currentUidIndex = _cashedBannerInfoItems.FindIndex(banner => banner.uid == currentUid);
             // Requires a texture already loaded for this uid. Unlike GetTexture, there is no
             // fallback to the default here.
-            texture2D = loadedTexture[currentUid];
+            texture = loadedTexture[currentUid];
         }
 
-        return texture2D;
+        return texture;
     }
 
     public BannerInfo GetBannerInfoByUID(int currentUid) {
@@ -271,7 +271,7 @@ public class CasheManager : MonoBehaviour {
         if (currentUid == 0) {
             bannerInfo = (new BannerInfo(0));
         } else {
-            int currentUidIndex = _cashedBannerInfoItems.FindIndex(itindex => itindex.uid == currentUid);
+            int currentUidIndex = _cashedBannerInfoItems.FindIndex(banner => banner.uid == currentUid);
             // Requires the uid to be cached; FindIndex returns -1 otherwise and indexing with it
             // throws.
             bannerInfo = _cashedBannerInfoItems[currentUidIndex];

@@ -85,8 +85,8 @@ public class CourtHelper : MonoBehaviour
 
 		// One normalized unit is 9 world units along the origin's right and forward axes, so (0.5,
 		// 1) lands 4.5 units right and 9 units forward.
-		Vector3 position = origin.position + origin.transform.right * normalizedPosition.x * 9f 
-			+ origin.transform.forward * normalizedPosition.y * 9f;
+		Vector3 position = origin.position + origin.transform.right * normalizedPosition.x * kCourtWidth 
+			+ origin.transform.forward * normalizedPosition.y * kCourtLength;
 
 		return position;
 	}
@@ -127,7 +127,7 @@ public class CourtHelper : MonoBehaviour
 		Vector3 localSpace = origin.InverseTransformPoint(floorPosition);
 
 		// The height in local space is dropped, so points off the floor flatten onto it.
-		Vector2 normalizedPosition = new Vector2(localSpace.x / 9f, localSpace.z / 9f);
+		Vector2 normalizedPosition = new Vector2(localSpace.x / kCourtWidth, localSpace.z / kCourtLength);
 		
 		return normalizedPosition;
 	}

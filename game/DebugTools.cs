@@ -422,10 +422,10 @@ public class DebugTools : MonoBehaviour
 		
 		// The "00" format pads to two digits and rounds, so a base of 1 foot shows as "01ft"; base
 		// and height move in whole feet, so no fraction is lost.
-		ReceivingRegionBaseText.text = _receivingRegionBaseInFoot.ToString( "00" ).ToString() + "ft";
-		ReceivingRegionHeightText.text = _receivingRegionHeightInFoot.ToString( "00" ).ToString() + "ft";
+		ReceivingRegionBaseText.text = _receivingRegionBaseInFoot.ToString( "00" ) + "ft";
+		ReceivingRegionHeightText.text = _receivingRegionHeightInFoot.ToString( "00" ) + "ft";
 		// Radius moves in half-foot steps, so one decimal is kept, e.g. 2.5 shows as "2.5ft".
-		ReceivingRegionRadiusText.text = _receivingRegionRadiusInFoot.ToString( "0.0" ).ToString() + "ft";
+		ReceivingRegionRadiusText.text = _receivingRegionRadiusInFoot.ToString( "0.0" ) + "ft";
 	
 	}
 	
@@ -913,7 +913,7 @@ public class DebugTools : MonoBehaviour
 			
 		}
 		
-		ReceivingRegionBaseText.text = _receivingRegionBaseInFoot.ToString( "00" ).ToString() + "ft";
+		ReceivingRegionBaseText.text = _receivingRegionBaseInFoot.ToString( "00" ) + "ft";
 		
 	}
 	
@@ -936,7 +936,7 @@ public class DebugTools : MonoBehaviour
 			
 		}
 		
-		ReceivingRegionBaseText.text = _receivingRegionBaseInFoot.ToString( "00" ).ToString() + "ft";
+		ReceivingRegionBaseText.text = _receivingRegionBaseInFoot.ToString( "00" ) + "ft";
 		
 	}
 	
@@ -960,7 +960,7 @@ public class DebugTools : MonoBehaviour
 			
 		}
 		
-		ReceivingRegionHeightText.text = _receivingRegionHeightInFoot.ToString( "00" ).ToString() + "ft";
+		ReceivingRegionHeightText.text = _receivingRegionHeightInFoot.ToString( "00" ) + "ft";
 		
 	}
 	
@@ -983,7 +983,7 @@ public class DebugTools : MonoBehaviour
 			
 		}
 		
-		ReceivingRegionHeightText.text = _receivingRegionHeightInFoot.ToString( "00" ).ToString() + "ft";
+		ReceivingRegionHeightText.text = _receivingRegionHeightInFoot.ToString( "00" ) + "ft";
 		
 	}
 	
@@ -1008,7 +1008,7 @@ public class DebugTools : MonoBehaviour
 			
 		}
 		
-		ReceivingRegionRadiusText.text = _receivingRegionRadiusInFoot.ToString( "0.0" ).ToString() + "ft";
+		ReceivingRegionRadiusText.text = _receivingRegionRadiusInFoot.ToString( "0.0" ) + "ft";
 		
 	}
 	
@@ -1031,7 +1031,7 @@ public class DebugTools : MonoBehaviour
 			
 		}
 		
-		ReceivingRegionRadiusText.text = _receivingRegionRadiusInFoot.ToString( "0.0" ).ToString() + "ft";
+		ReceivingRegionRadiusText.text = _receivingRegionRadiusInFoot.ToString( "0.0" ) + "ft";
 		
 	}
 	
@@ -1117,14 +1117,14 @@ public class DebugTools : MonoBehaviour
 			if ( AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender == Gender.Male )
 			{
 				
-				HeightMarkingsGameObject.transform.localPosition = Vector3.up * 2.43f;
+				HeightMarkingsGameObject.transform.localPosition = Vector3.up * BelvaZoCommon.kNetHeightForMen;
 				
 			}
 			
 			else
 			{
 				
-				HeightMarkingsGameObject.transform.localPosition = Vector3.up * 2.24f;
+				HeightMarkingsGameObject.transform.localPosition = Vector3.up * BelvaZoCommon.kNetHeightForWomen;
 				
 			}
 			

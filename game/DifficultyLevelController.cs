@@ -117,9 +117,9 @@ public class DifficultyLevelController : MonoBehaviour
 		{
 			// SendEvent to Close this screen
 			Hide();
-			ScreenDismissedEventArgs obj = new ScreenDismissedEventArgs();
-			obj.ScreenItem = ScreenItem.DifficultyLevel;
-			OnScreenDismissed(obj);
+			ScreenDismissedEventArgs args = new ScreenDismissedEventArgs();
+			args.ScreenItem = ScreenItem.DifficultyLevel;
+			OnScreenDismissed(args);
 		}
 	}
 	

@@ -12,7 +12,7 @@ public class Encryption
 	#region	Encryption Algorithm
 	
 	private static string strKey="CHANGEME";
-	private static byte[] bytes = Encoding.ASCII.GetBytes (strKey);
+	private static byte[] keyBytes = Encoding.ASCII.GetBytes (strKey);
 	
 	//Symmetric Key Encryption
 	public static string Encrypt (string originalString)
@@ -24,7 +24,7 @@ public class Encryption
 		DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider ();
 		cryptoProvider.Mode=CipherMode.ECB;
 		MemoryStream memoryStream = new MemoryStream ();
-		CryptoStream cryptoStream = new CryptoStream (memoryStream, cryptoProvider.CreateEncryptor(bytes,bytes), CryptoStreamMode.Write);
+		CryptoStream cryptoStream = new CryptoStream (memoryStream, cryptoProvider.CreateEncryptor(keyBytes,keyBytes), CryptoStreamMode.Write);
 
 		StreamWriter writer = new StreamWriter (cryptoStream);
 		writer.Write (originalString);
@@ -45,7 +45,7 @@ public class Encryption
 		DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider ();
 		cryptoProvider.Mode=CipherMode.ECB;
 		MemoryStream memoryStream = new MemoryStream (Convert.FromBase64String (cryptedString));
-		CryptoStream cryptoStream = new CryptoStream (memoryStream, cryptoProvider.CreateDecryptor(bytes,bytes), CryptoStreamMode.Read);
+		CryptoStream cryptoStream = new CryptoStream (memoryStream, cryptoProvider.CreateDecryptor(keyBytes,keyBytes), CryptoStreamMode.Read);
 		StreamReader reader = new StreamReader (cryptoStream);
 		return reader.ReadToEnd ();
 	}

@@ -130,8 +130,8 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 				// Counts down from 120 seconds. The cast truncates, so at 30.4 s elapsed it shows
 				// 89 s, which displays as "01 : 29".
 				int challengeModeRemainingTimeInSeconds = (int)(120 - _challengeModeElapsedTime);
-				int seconds = (int)(challengeModeRemainingTimeInSeconds % 60);
-				int minutes = (int)challengeModeRemainingTimeInSeconds / 60;
+				int seconds = challengeModeRemainingTimeInSeconds % 60;
+				int minutes = challengeModeRemainingTimeInSeconds / 60;
 				HUDController.ChallengeModeTimerLabel.text = string.Format("{0:00} : {1:00}", minutes, seconds);
 				
 				// Raises the event with no null check, so a handler must be attached before
@@ -470,13 +470,13 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
         DifficultyLevel currentDifficulty = AppController.GetSharedInstance().GameState.CurrentDifficultyLevel;
         switch (currentDifficulty) {
         case DifficultyLevel.Easy:
-            freezeDuration = 5;
+            freezeDuration = BelvaZoCommon.kFreezeDurationForEasy;
             break;
         case DifficultyLevel.Medium:
-            freezeDuration = 3;
+            freezeDuration = BelvaZoCommon.kFreezeDurationForMedium;
             break;
         case DifficultyLevel.Hard:
-            freezeDuration = 1.5f;
+            freezeDuration = BelvaZoCommon.kFreezeDurationForHard;
             break;
         default:
             break;
@@ -730,8 +730,7 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 	}
 	
 	void TeamController_OffenseSimulationComplete (object sender, System.EventArgs args) {
-        Vector3 position = DefensiveTeam.UserControlledPlayer.gameObject.transform.transform.position;
-        HumanPlayerIndicatorController.Show(position);
+        HumanPlayerIndicatorController.Show(DefensiveTeam.UserControlledPlayer.gameObject.transform.position);
 	}
 	
 	void TeamController_DefenseSimulationComplete (object sender, System.EventArgs args) {
@@ -756,8 +755,8 @@ public class GameController : MonoBehaviour, InteractionControllerDelegate {
 		
 		if (_canControlPlayer) {
 			// Maps the normalized stick distance to a speed of up to 10 on each axis.
-			float distance = normalizedDistance * 10f;
-			Vector2 speedXZ = new Vector2(distance, distance);
+			float speed = normalizedDistance * 10f;
+			Vector2 speedXZ = new Vector2(speed, speed);
 			DefensiveTeam.UserControlledPlayer.MovePlayerBy(inputXY, speedXZ);
 		}
 	}

@@ -194,13 +194,13 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
     }
     public void BottomController_ButtonClicked(object sender, ButtonNameEventArgs eventArgs)
     {
-        if (eventArgs.Test == "helpButton")
+        if (eventArgs.ButtonName == "helpButton")
         {
             GameMessageController.SetVisible(false);
             helpController.Show();
             BannerMenuController.Show();
         }
-        else if (eventArgs.Test == "settingsButton")
+        else if (eventArgs.ButtonName == "settingsButton")
         {
             GameMessageController.SetVisible(false);
             // Marks the bottom-bar entry so dismissing settings goes back to the result message,
@@ -209,15 +209,15 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
             settingsController.Show();
             BannerMenuController.Show();
         }
-        else if (eventArgs.Test == "leaderboardUIButton")
+        else if (eventArgs.ButtonName == "leaderboardUIButton")
         {
             Social.ShowLeaderboardUI();
         }
-        else if (eventArgs.Test == "achievementUIButton")
+        else if (eventArgs.ButtonName == "achievementUIButton")
         {
             Social.ShowAchievementsUI();
         }
-        else if (eventArgs.Test == "feedbackButton")
+        else if (eventArgs.ButtonName == "feedbackButton")
         {
             Application.OpenURL("http://www.sportsgame.example/feedback.html");
         }     
@@ -290,7 +290,7 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
         float musicLevel = AppController.GetSharedInstance().GameSettings.GeneralSettings.MusicVolume;
         // Music plays at half the user's volume during a rally and goes back to full volume in
         // evaluation.
-        AudioController.GetSharedInstance().SetMusicVolume(musicLevel * 0.5f);
+        AudioController.GetSharedInstance().SetMusicVolume(musicLevel * BelvaZoCommon.kSimulationTimeMusicVolumeFactor);
     }
                 
     public void HandleInput(Vector2 inputXY, float NormalizedDistance)
@@ -516,8 +516,8 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
     }
     public static bool isReviewPopupShown()
     {
-        int num = PlayerPrefs.GetInt("isReviewPopupShown", 0);
-        if (num == 0) return false;
+        int reviewPopupShown = PlayerPrefs.GetInt("isReviewPopupShown", 0);
+        if (reviewPopupShown == 0) return false;
         LogAgregator.Log("isReviewPopupShown : true");
         return true;
     }
@@ -529,9 +529,7 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
 
     public static int getTimesPopupShown()
     {
-        int num = PlayerPrefs.GetInt("timesPopupShown", 0);
-
-        return num;
+        return PlayerPrefs.GetInt("timesPopupShown", 0);
     }
 
     public static void setTimesPopupShown(int popupsShown)
@@ -803,7 +801,7 @@ public class GameSceneController : MonoBehaviour, InteractionControllerDelegate
         // height.
         if (AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender == Gender.Male)
         {
-            float pillerHeight = 0.19000006f;
+            float pillerHeight = BelvaZoCommon.kNetHeightForMen - BelvaZoCommon.kNetHeightForWomen;
             NetGameObject.transform.localPosition = Vector3.up * pillerHeight;
             NetPillerGameObject.transform.localPosition = Vector3.up * pillerHeight;
         }

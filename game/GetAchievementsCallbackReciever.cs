@@ -12,14 +12,13 @@ public class AchievementResponce {
 public class GetAchievementsCallbackReciever : MonoBehaviour {
 
 	/// <summary>
-	/// Capacity for achievement replies; the array below is sized with the same literal, so the two
-	/// must change together.
+	/// Capacity for achievement replies, and the size of the array below.
 	/// </summary>
 	private const int numberOfAchievements = 85;
 	private int addedAchievements = 0;
 
 	private Action<IAchievement[]> onCallbackReceived = delegate {};
-	Achievement[] achievements = new Achievement[85];
+	Achievement[] achievements = new Achievement[numberOfAchievements];
 	
 	void Start () {
 		DontDestroyOnLoad(this);

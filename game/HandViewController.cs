@@ -116,8 +116,8 @@ public class HandViewController : MonoBehaviour {
 	}
 	
 	private void SetHandColor() {
-		float colorAlpha = AppController.GetSharedInstance().GameSettings.AvatarSettings.SkinColor;
-		Color color = PlayerShaderHelper.GetSkinColorForValue (colorAlpha);
+		float skinColorValue = AppController.GetSharedInstance().GameSettings.AvatarSettings.SkinColor;
+		Color color = PlayerShaderHelper.GetSkinColorForValue (skinColorValue);
 		_currentPlayerHandMaterial.SetColor("_SkinColor", color);
 		
 		  _currentPlayerHandMaterial.SetColor("_shirtColor", Color.white);

@@ -9,7 +9,7 @@ using System;
 public class HelpController : MonoBehaviour {
 
     // Change this if HELP_PAGE_NN are no longer contigious in the UIScreen_x enum
-    const int HELPPAGE_BASE_ENUM_INDEX = 17; 
+    const int HELPPAGE_BASE_ENUM_INDEX = (int)UIScreen.HelpPage1; 
     
     ScreenAssetManager _assetManager;
     int _currentDisplayedPageIndex;
@@ -146,13 +146,9 @@ public class HelpController : MonoBehaviour {
 
     UIScreen GetUIScreenEnumByHelpPageIndex (int index)
     {
-        UIScreen screen = UIScreen.HelpPage1;
-
         // The enum value is cast from arithmetic, for example index 2 becomes (UIScreen)19, with
         // no range check.
-        screen = (UIScreen)(HELPPAGE_BASE_ENUM_INDEX + index);
-
-        return screen;
+        return (UIScreen)(HELPPAGE_BASE_ENUM_INDEX + index);
     }
 
 
@@ -178,8 +174,7 @@ public class HelpController : MonoBehaviour {
             PageList[i].SetActive(false);
         }
 
-        // Page 1 assets are loaded by its enum directly, which matches the base index only while
-        // HelpPage1 equals 17.
+        // Page 1 assets are loaded by its enum directly.
         yield return StartCoroutine(_assetManager.LoadAssetsForScreen (UIScreen.HelpPage1));
                 
         PageList[_currentDisplayedPageIndex].SetActive (true);

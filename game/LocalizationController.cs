@@ -18,8 +18,8 @@ public class LocalizationController : MonoBehaviour {
         // If the current language is not in the list, FindIndex returns -1 and this selects the
         // first language.
         int index = languages.FindIndex(x => x == curLanguage);
-        int value = (index + 1) % languages.Count;
-        LocalizationManager.CurrentLanguage = languages[value];
+        int nextIndex = (index + 1) % languages.Count;
+        LocalizationManager.CurrentLanguage = languages[nextIndex];
         languageLabel.text = LocalizationManager.CurrentLanguage;
     }
 
@@ -30,8 +30,8 @@ public class LocalizationController : MonoBehaviour {
         int index = languages.FindIndex(x => x == curLanguage);
         // Wraps from first to last; for example, with 3 languages, index 0 becomes 2. An index of
         // -1 is not handled and would give -2.
-        int value = (index == 0) ? (index - 1 + languages.Count) : (index - 1);
-        LocalizationManager.CurrentLanguage = languages[value];
+        int previousIndex = (index == 0) ? (index - 1 + languages.Count) : (index - 1);
+        LocalizationManager.CurrentLanguage = languages[previousIndex];
         languageLabel.text = LocalizationManager.CurrentLanguage;
     }
 

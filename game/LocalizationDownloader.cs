@@ -67,8 +67,8 @@ public class LocalizationDownloader : MonoBehaviour {
                 // prompts on.
                 if (ssObjects[i].Keys.Contains("Prompts Enabled") && !_showPromptsFlagChecked) {
                 _showPromptsFlagChecked = true;
-                var isEnable = ssObjects[i]["Prompts Enabled"].ToString();
-                if (isEnable.ToLower() == "no") {
+                var promptsEnabledText = ssObjects[i]["Prompts Enabled"].ToString();
+                if (promptsEnabledText.ToLower() == "no") {
                     
                     // Both keys are always written together so the runtime switch and the settings
                     // switch match.

@@ -53,11 +53,11 @@ public class MenuSceneController : MonoBehaviour {
 
         LogAgregator.Log("Recieved data from experiment: "+data);
 
-        long result = Convert.ToInt64(data);
+        long experimentValue = Convert.ToInt64(data);
         // A negative value gives a negative remainder, which matches no case and so leaves prompts
         // on.
-        long active = result%10;
-        if(active == 1)
+        long variant = experimentValue%10;
+        if(variant == 1)
         {
             PlayerPrefs.SetString("PromptsEnabled", "OFF");
             PlayerPrefs.SetString("PromptsEnabledInSettings", "OFF");
@@ -70,12 +70,12 @@ public class MenuSceneController : MonoBehaviour {
 
         }
 
-        if(active == 2)
+        if(variant == 2)
         {
             PlayerPrefs.SetInt("Avatar Value",1);
         }
 
-        if(active == 3)
+        if(variant == 3)
         {
             PlayerPrefs.SetInt("Avatar Value",2);
         }
@@ -234,15 +234,15 @@ public class MenuSceneController : MonoBehaviour {
     {
         _appController.GameState.CurrentDifficultyLevel = eventArgs.SelectedDifficultyLevel;
         
-        ShowOptions so = new ShowOptions();
-        so.pause = true;
-        so.resultCallback = delegate(UnityEngine.Advertisements.ShowResult result) {
+        ShowOptions options = new ShowOptions();
+        options.pause = true;
+        options.resultCallback = delegate(UnityEngine.Advertisements.ShowResult result) {
             LogAgregator.Log(result.ToString());
             return;
         };
         // The ad is not awaited, so the position picker is shown straight away; pause=true pauses
         // the game while the ad plays.
-        UnityEngine.Advertisements.Advertisement.Show(null ,so);
+        UnityEngine.Advertisements.Advertisement.Show(null ,options);
         PlayerPositionPickerController.Show ();
     }
 
@@ -272,18 +272,18 @@ public class MenuSceneController : MonoBehaviour {
     /// </summary>
     IEnumerator CoGetExperiment(){
 
-        long result = 0;
-        int active = 0;
+        long experimentValue = 0;
+        int variant = 0;
 
 
-        while(active != 1 && active != 2 && active != 3)
+        while(variant != 1 && variant != 2 && variant != 3)
         {
             yield return new WaitForSeconds(0.2f);
             try
             {
-                GTM_Singleton<TagManagerObject> obj = GTM_Singleton<TagManagerObject>.Instance;
-                result = obj.GetLong("avatar_shown");
-                active = Convert.ToInt32(result%10);
+                GTM_Singleton<TagManagerObject> tagManager = GTM_Singleton<TagManagerObject>.Instance;
+                experimentValue = tagManager.GetLong("avatar_shown");
+                variant = Convert.ToInt32(experimentValue%10);
             }
             catch(Exception e)
             {
@@ -292,7 +292,7 @@ public class MenuSceneController : MonoBehaviour {
 
 
         }
-        if(active == 1)
+        if(variant == 1)
         {
             PlayerPrefs.SetString("PromptsEnabled", "OFF");
             PlayerPrefs.SetString("PromptsEnabledInSettings", "OFF");
@@ -304,12 +304,12 @@ public class MenuSceneController : MonoBehaviour {
 
         }
 
-        if(active == 2)
+        if(variant == 2)
         {
             PlayerPrefs.SetInt("Avatar Value",1);
         }
 
-        if(active == 3)
+        if(variant == 3)
         {
             PlayerPrefs.SetInt("Avatar Value",2);
         }

@@ -57,9 +57,9 @@ public class NativeCodeUtil {
 		return NativeCodeUtilsKey.platformIos;
 		#else
 		var unity3dUtil = new AndroidJavaClass("com.belvazo.Unity3dUtil");
-		string level = unity3dUtil.CallStatic<string>("GetFlavor");
-		Debug.Log("GetCurrentBuildType() level:" + level);
-		return level;
+		string flavor = unity3dUtil.CallStatic<string>("GetFlavor");
+		Debug.Log("GetCurrentBuildType() level:" + flavor);
+		return flavor;
 		#endif
 	}
 	
@@ -186,12 +186,12 @@ public class NativeCodeUtil {
 	public static string GetCurrentMarket()
 	{
 		string result = "unknown";
-		string level = GetCurrentBuildType ();
-		if (level == NativeCodeUtilsKey.platformIos) {
+		string buildType = GetCurrentBuildType ();
+		if (buildType == NativeCodeUtilsKey.platformIos) {
 			result = "iTunes";
-		}else if (level == NativeCodeUtilsKey.platformGooglePlay) {
+		}else if (buildType == NativeCodeUtilsKey.platformGooglePlay) {
 			result = "GooglePlay";
-		}else if (level == NativeCodeUtilsKey.platformAmazon) {
+		}else if (buildType == NativeCodeUtilsKey.platformAmazon) {
 			result = "Amazon";
 		}
 		

@@ -24,13 +24,13 @@ public class TimerController : MonoBehaviour{
 		
 		switch(difficultyLevel){
 		case DifficultyLevel.Easy:
-			_timeDuration = 5.0f;
+			_timeDuration = BelvaZoCommon.kFreezeDurationForEasy;
 			break;
 		case DifficultyLevel.Medium:
-			_timeDuration = 3.0f;
+			_timeDuration = BelvaZoCommon.kFreezeDurationForMedium;
 			break;
 		case DifficultyLevel.Hard:
-			_timeDuration = 1.5f;
+			_timeDuration = BelvaZoCommon.kFreezeDurationForHard;
 			break;
 		}
 		
@@ -48,13 +48,13 @@ public class TimerController : MonoBehaviour{
 			_timeElapsed += Time.deltaTime;
 			
 			if(_timeElapsed > _nextblockDisappearTime){
-				float _currentProgressBarValue = Mathf.Clamp01(1.0f - _percentageToDisappear1Block * _blockCount);
-				TimerProgressBar.value = _currentProgressBarValue;
+				float currentProgressBarValue = Mathf.Clamp01(1.0f - _percentageToDisappear1Block * _blockCount);
+				TimerProgressBar.value = currentProgressBarValue;
 
 				_nextblockDisappearTime += _timeToDisapper1Block;
 				_blockCount++;
 
-				if(_currentProgressBarValue <= 0){
+				if(currentProgressBarValue <= 0){
 					AudioController.GetSharedInstance().PlaySFXAudioClip(AudioClipItem.TimerEnd, false, 0.2f);
 					
 					MoveInstructionGameObject.SetActive(false);
