@@ -33,7 +33,7 @@ public class PersistenceManager
         string gameSettingsString = dataAccessHelper.Call<string>("getGameSettingsFromDb", new object[0]);
         // LitJson maps JSON numbers onto the double fields of the VS types, hence the float casts
         // that follow.
-        VSGameSettings vsGameSettings = (VSGameSettings)JsonMapper.ToObject<VSGameSettings>(gameSettingsString);
+        VSGameSettings vsGameSettings = JsonMapper.ToObject<VSGameSettings>(gameSettingsString);
         
         GameSettings gameSettings = new GameSettings();
         gameSettings.GeneralSettings = new GeneralSettings();
@@ -149,7 +149,7 @@ public class PersistenceManager
 
         if (!string.IsNullOrEmpty(scoreDataString))
         {
-            VSScoreData vsScoreData = (VSScoreData)JsonMapper.ToObject<VSScoreData>(scoreDataString);
+            VSScoreData vsScoreData = JsonMapper.ToObject<VSScoreData>(scoreDataString);
             score = vsScoreData.doubleOrNothingModeScore;
         }
 

@@ -395,7 +395,7 @@ public class PlayerAgent : MonoBehaviour, IAgent {
 	}
 	
 	public virtual void EnterSlowMotion() {
-		_timer.TimeScale = 0.25f;
+		_timer.TimeScale = BelvaZoCommon.kSlowMotionTimeScale;
 	}
 
 	public virtual void ExitSlowMotion() {

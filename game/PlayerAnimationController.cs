@@ -65,7 +65,7 @@ public class PlayerAnimationController : MonoBehaviour {
 		} else{
 			_stateAnimationSpeed = 1.0f;
 		}
-		PlayerAnimator.speed = _isPaused ? 0 : _isInSlowMotion ? 0.25f : _stateAnimationSpeed;
+		PlayerAnimator.speed = _isPaused ? 0 : _isInSlowMotion ? BelvaZoCommon.kSlowMotionTimeScale : _stateAnimationSpeed;
 		PlayerAnimator.SetBool(fromState.ToString(), false);
 		PlayerAnimator.SetBool(toState.ToString(), true);
 	}
@@ -111,7 +111,7 @@ public class PlayerAnimationController : MonoBehaviour {
 		
 		// Resume restores slow motion if it was entered while paused.
 		if (_isInSlowMotion) {
-			PlayerAnimator.speed = 0.25f;
+			PlayerAnimator.speed = BelvaZoCommon.kSlowMotionTimeScale;
 		} else {
 			PlayerAnimator.speed = _stateAnimationSpeed;
 		}
@@ -121,7 +121,7 @@ public class PlayerAnimationController : MonoBehaviour {
 		_isInSlowMotion = true;
 		
 		if (!_isPaused) {
-			PlayerAnimator.speed = 0.25f;
+			PlayerAnimator.speed = BelvaZoCommon.kSlowMotionTimeScale;
 		}
 	}
 	

@@ -140,8 +140,7 @@ public class PlayerController : MonoBehaviour
 		// carry a player all the way to that edge; width uses the full 0..1.
 		normalizedPosition.y = Mathf.Clamp(normalizedPosition.y, 0.0f, 0.95f);
 		
-		Vector3 location = _courtHelper.GetFloorPosition(Team.CourtSide, normalizedPosition);
-		transform.position = location;
+		transform.position = _courtHelper.GetFloorPosition(Team.CourtSide, normalizedPosition);
 	}
 	
 	/// <summary>
@@ -229,22 +228,22 @@ public class PlayerController : MonoBehaviour
 			{
 			case HitType.Attack:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kHitBallPositionOffsetForMen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kHitLocomotionForwardDistance;
 				break;
 
 			case HitType.OneHandedTip:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kOneHandedTipHitBallPositionOffsetForMen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kOneHandedTipHitLocomotionForwardDistance;
 				break;
 
 			case HitType.TwoHandedTip:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kTwoHandedTipHitBallPositionOffsetForMen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kTwoHandedTipHitLocomotionForwardDistance;
 				break;
 
 			case HitType.RollShot:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kRollHitBallPositionOffsetForMen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kRollHitLocomotionForwardDistance;
 				break;
 			}
 		}
@@ -254,22 +253,22 @@ public class PlayerController : MonoBehaviour
 			{
 			case HitType.Attack:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kHitBallPositionOffsetForWomen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kHitLocomotionForwardDistance;
 				break;
 
 			case HitType.OneHandedTip:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kOneHandedTipHitBallPositionOffsetForWomen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kOneHandedTipHitLocomotionForwardDistance;
 				break;
 
 			case HitType.TwoHandedTip:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kTwoHandedTipHitBallPositionOffsetForWomen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kTwoHandedTipHitLocomotionForwardDistance;
 				break;
 
 			case HitType.RollShot:
 				hitJumpHeight = hitPointHeight - BelvaZoCommon.kRollHitBallPositionOffsetForWomen.y;
-				hitMoveDistance = 2.5f;
+				hitMoveDistance = BelvaZoCommon.kRollHitLocomotionForwardDistance;
 				break;
 			}
 		}
@@ -295,12 +294,12 @@ public class PlayerController : MonoBehaviour
 			break;
 
 		case BlockType.BlockWithApproachLeft:
-			blockMoveDistance = -1.8f;
+			blockMoveDistance = -BelvaZoCommon.kBlockLocomotionSideDistance;
 			blockRotationAngle = -90.0f;
 			break;
 
 		case BlockType.BlockWithApproachRight:
-			blockMoveDistance = 1.8f;
+			blockMoveDistance = BelvaZoCommon.kBlockLocomotionSideDistance;
 			blockRotationAngle = 90.0f;
 			break;
 		}
@@ -380,11 +379,11 @@ public class PlayerController : MonoBehaviour
 		// below affect only this player.
 		_playerMaterial = PlayerRenderer.material;
 		
-		TeamSettings teamSettings1 = AppController.GetSharedInstance().GameSettings.MyTeamSettings;
-		TeamSettings teamSettings2 = AppController.GetSharedInstance().GameSettings.OpponentTeamSettings;
+		TeamSettings myTeamSettings = AppController.GetSharedInstance().GameSettings.MyTeamSettings;
+		TeamSettings opponentTeamSettings = AppController.GetSharedInstance().GameSettings.OpponentTeamSettings;
 		
-		jerseyColor = teamSettings1.JerseyColor;
-		shortsColor = teamSettings1.ShortsColor;
+		jerseyColor = myTeamSettings.JerseyColor;
+		shortsColor = myTeamSettings.ShortsColor;
 
 
 		//Get JerseyColor
@@ -397,14 +396,14 @@ public class PlayerController : MonoBehaviour
 
 		//Get SkinColor
 		float skinColorValue = AppController.GetSharedInstance().GameSettings.AvatarSettings.SkinColor;
-		Color skinColor1 = PlayerShaderHelper.GetSkinColorForValue(skinColorValue); 
+		Color skinColor = PlayerShaderHelper.GetSkinColorForValue(skinColorValue); 
 		
 
 
 		//set Parameters for model
 		_playerMaterial.SetColor("_ShirtColor",	shirtColor);
 		_playerMaterial.SetColor("_ShortsColor", shortsColorr);
-		_playerMaterial.SetColor("_SkinColor", skinColor1);
+		_playerMaterial.SetColor("_SkinColor", skinColor);
 	
 	}
 	

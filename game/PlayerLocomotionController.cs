@@ -22,7 +22,7 @@ public class PlayerLocomotionController : MonoBehaviour
 	/// Metres per second of root travel; each move phase overwrites it in OnForwardMoveBegin or
 	/// OnSidewaysMoveBegin.
 	/// </summary>
-	private   float           _locomotionSpeed = 2.0f;
+	private   float           _locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage1;
 	
 	// _target displacement to be travelled until the requested position is reached 	
 	private   float           _targetSideOffset;
@@ -161,7 +161,7 @@ public class PlayerLocomotionController : MonoBehaviour
 	public virtual void EnterSlowMotion()
 	{	
 		// Scales locomotion time to a quarter of real time.
-		_timeScale = 0.25f;
+		_timeScale = BelvaZoCommon.kSlowMotionTimeScale;
 	}
 	
 	public virtual void ExitSlowMotion()
@@ -420,8 +420,7 @@ public class PlayerLocomotionController : MonoBehaviour
 
 		_currentForwardOffset += offset;
 		
-		Vector3 position = transform.position + (transform.forward * offset);
-		transform.position = position;
+		transform.position = transform.position + (transform.forward * offset);
 	}
 	
 	private void SidewaysMovementStep(float deltaTime)
@@ -452,8 +451,7 @@ public class PlayerLocomotionController : MonoBehaviour
 		
 		_currentSideOffset += offset;
 		
-		Vector3 position = transform.position + (transform.right * offset);
-		transform.position = position;
+		transform.position = transform.position + (transform.right * offset);
 	}
 	
 	private void  OnForwardMoveBegin(float targetDisplacement)
@@ -462,7 +460,7 @@ public class PlayerLocomotionController : MonoBehaviour
 		float velocityMultiplier = 1.0f;
 		
 		// Set locomotion speed to the default
-		_locomotionSpeed = 2.0f;
+		_locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage1;
 		
 		// User-controlled moves always run at 4 m/s with double animation speed; otherwise speed
 		// grows with leg length: over 4 → 4 m/s, over 2 → 3 m/s, else 2.
@@ -476,14 +474,14 @@ public class PlayerLocomotionController : MonoBehaviour
 			// Set appropriate velocity multipliers for animator playback
 			// based on target displacement. Also need to re-calculate our
 			// displacement speed per frame based on playback speed of running animation
-			if(absoluteForwardDisplacement > 4.0f)
+			if(absoluteForwardDisplacement > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage2)
 			{
-				_locomotionSpeed = 4.0f;
+				_locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage3;
 				velocityMultiplier = 2.0f;
 			}
-			else if(absoluteForwardDisplacement > 2.0f)
+			else if(absoluteForwardDisplacement > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage1)
 			{
-				_locomotionSpeed = 3.0f;
+				_locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage2;
 				velocityMultiplier = 1.5f;
 			}
 		}
@@ -502,7 +500,7 @@ public class PlayerLocomotionController : MonoBehaviour
 		float velocityMultiplier = 1.0f;
 		
 		// Set locomotion speed to the default
-		_locomotionSpeed = 2.0f;
+		_locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage1;
 		
 		if(_isUserControlled)
 		{
@@ -514,14 +512,14 @@ public class PlayerLocomotionController : MonoBehaviour
 			// Set appropriate velocity multipliers for animator playback
 			// based on target displacement. Also need to re-calculate our
 			// displacement speed per frame based on playback speed of running animation
-			if(absoluteSidewaysDisplacement > 4.0f)
+			if(absoluteSidewaysDisplacement > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage2)
 			{
-				_locomotionSpeed = 4.0f;
+				_locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage3;
 				velocityMultiplier = 2.0f;
 			}
-			else if(absoluteSidewaysDisplacement > 2.0f)
+			else if(absoluteSidewaysDisplacement > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage1)
 			{
-				_locomotionSpeed = 3.0f;
+				_locomotionSpeed = BelvaZoCommon.kLocomotionSpeedStage2;
 				velocityMultiplier = 1.5f;
 			}
 		}

@@ -404,55 +404,55 @@ public class PlayerPositionPickerController : MonoBehaviour
 			activeBg.SetActive(true);
 		}
 		
-		GameObject activeBg2 = playerPosition.transform.FindChild("ActiveBgSprite").gameObject;
-		activeBg2.SetActive(false);
+		GameObject pickedActiveBg = playerPosition.transform.FindChild("ActiveBgSprite").gameObject;
+		pickedActiveBg.SetActive(false);
 	
-		GameObject selectedBg2 = playerPosition.transform.FindChild("SelectedBgOuterSprite").gameObject;
-		selectedBg2.SetActive(true);
+		GameObject pickedSelectedBg = playerPosition.transform.FindChild("SelectedBgOuterSprite").gameObject;
+		pickedSelectedBg.SetActive(true);
 		
-		GameObject positionLabel2 = playerPosition.transform.FindChild("PositionLabel").gameObject;
+		GameObject pickedPositionLabel = playerPosition.transform.FindChild("PositionLabel").gameObject;
 		
-		TweenScale tweenScale2 = selectedBg2.GetComponentInChildren<TweenScale>();
-		tweenScale2.ResetToBeginning();
-		tweenScale2.from = kDefaultScale;
-		tweenScale2.to = kMinScale;
-		tweenScale2.duration = kScaleDownAnimDuration;
-		tweenScale2.method = scaleAnimStyle;
+		TweenScale pickedTweenScale = pickedSelectedBg.GetComponentInChildren<TweenScale>();
+		pickedTweenScale.ResetToBeginning();
+		pickedTweenScale.from = kDefaultScale;
+		pickedTweenScale.to = kMinScale;
+		pickedTweenScale.duration = kScaleDownAnimDuration;
+		pickedTweenScale.method = scaleAnimStyle;
 		
-		TweenScale tweenScaleForLabel2 = positionLabel2.GetComponentInChildren<TweenScale>();
-		tweenScaleForLabel2.ResetToBeginning();
-		tweenScaleForLabel2.from = kDefaultScale;
-		tweenScaleForLabel2.to = kMinScale;
-		tweenScaleForLabel2.duration = kScaleDownAnimDuration;
-		tweenScaleForLabel2.method = scaleAnimStyle;
+		TweenScale pickedTweenScaleForLabel = pickedPositionLabel.GetComponentInChildren<TweenScale>();
+		pickedTweenScaleForLabel.ResetToBeginning();
+		pickedTweenScaleForLabel.from = kDefaultScale;
+		pickedTweenScaleForLabel.to = kMinScale;
+		pickedTweenScaleForLabel.duration = kScaleDownAnimDuration;
+		pickedTweenScaleForLabel.method = scaleAnimStyle;
 		
-		tweenScale2.Play();
-		tweenScaleForLabel2.Play();
+		pickedTweenScale.Play();
+		pickedTweenScaleForLabel.Play();
 		
 		// Second phase: after shrinking to 0.8, grow to 1.2 so the pick appears to bounce.
 		yield return new WaitForSeconds(kScaleDownAnimDuration);
 		
-		tweenScale2.ResetToBeginning();
-		tweenScale2.from = kMinScale;
-		tweenScale2.to = kMaxScale;
-		tweenScale2.duration = kScaleUpAnimDuration;
-		tweenScale2.method = scaleAnimStyle;
+		pickedTweenScale.ResetToBeginning();
+		pickedTweenScale.from = kMinScale;
+		pickedTweenScale.to = kMaxScale;
+		pickedTweenScale.duration = kScaleUpAnimDuration;
+		pickedTweenScale.method = scaleAnimStyle;
 		
-		tweenScaleForLabel2.ResetToBeginning();
-		tweenScaleForLabel2.from = kMinScale;
-		tweenScaleForLabel2.to = kMaxScale;
-		tweenScaleForLabel2.duration = kScaleUpAnimDuration;
-		tweenScaleForLabel2.method = scaleAnimStyle;
+		pickedTweenScaleForLabel.ResetToBeginning();
+		pickedTweenScaleForLabel.from = kMinScale;
+		pickedTweenScaleForLabel.to = kMaxScale;
+		pickedTweenScaleForLabel.duration = kScaleUpAnimDuration;
+		pickedTweenScaleForLabel.method = scaleAnimStyle;
 		
-		tweenScale2.Play();
-		tweenScaleForLabel2.Play();
+		pickedTweenScale.Play();
+		pickedTweenScaleForLabel.Play();
 		
 		yield return new WaitForSeconds(kScaleUpAnimDuration);
 		
-		TweenRotation tweenRotation2 = selectedBg2.GetComponentInChildren<TweenRotation>();
-		tweenRotation2.ResetToBeginning();
-		tweenRotation2.method = rotationAnimStyle;
-		tweenRotation2.enabled = true;
+		TweenRotation pickedTweenRotation = pickedSelectedBg.GetComponentInChildren<TweenRotation>();
+		pickedTweenRotation.ResetToBeginning();
+		pickedTweenRotation.method = rotationAnimStyle;
+		pickedTweenRotation.enabled = true;
 		
 		// _currentPlayerPosition is set only after the rotation starts, so a reset during the
 		// animation leaves the new ring as it is.

@@ -51,8 +51,7 @@ public class PlayerShaderHelper
             brightness = 1.0;
         }
 
-        Vector3 color = HSVToRGB((float)hue, (float)saturation, (float)brightness);
-        return color;
+        return HSVToRGB((float)hue, (float)saturation, (float)brightness);
     }
 
 
@@ -65,11 +64,11 @@ public class PlayerShaderHelper
         float colorValueStart = 0.5f;
         float colorValueEnd = 1.0f;
 
-        float varColor = 0.5f;
+        float saturation = 0.5f;
 
         float colorValue = colorValueStart + Random.Range(0.0f, 1.0f) * (colorValueEnd - colorValueStart);
 
-        Vector3 color = HSVToRGB(20, varColor, 1.5f - colorValue);
+        Vector3 color = HSVToRGB(20, saturation, 1.5f - colorValue);
         return new Color(color.x, color.y, color.z);
     }
 
@@ -81,14 +80,14 @@ public class PlayerShaderHelper
     {
         float colorValueStart = SkinColorVarStart;
         float colorValueEnd = SkinColorVarEnd;
-        float varColor = SkinColorSaturation;
+        float saturation = SkinColorSaturation;
         float hue = SkinColorHue;
 
         float colorValue = colorValueStart + normalizedcolorValue * (colorValueEnd - colorValueStart);
 
         // The hue argument is fixed at 20, so the SkinColorHue field read above does not affect
         // the result.
-        Vector3 color = HSVToRGB(20, varColor, 1.5f - colorValue);
+        Vector3 color = HSVToRGB(20, saturation, 1.5f - colorValue);
         return new Color(color.x, color.y, color.z);
     }
 

@@ -54,11 +54,11 @@ public class PromptMCPopupController : PromptBasePopupController {
 		}
 	}
 		
-	private void MapButtonToAnswer( int number) {
+	private void MapButtonToAnswer( int optionIndex) {
 
 		if ( CurrentPromptItem.feedbackStyle == "Highlight Correct Answer" ) {
-			HighlightCorrectAnswer(_options[ number ].text);
-			Debug.Log (_options [number].text);
+			HighlightCorrectAnswer(_options[ optionIndex ].text);
+			Debug.Log (_options [optionIndex].text);
 		} else if ( CurrentPromptItem.feedbackStyle == "Additional Pop-up" ) {
 		}
 
@@ -104,7 +104,7 @@ public class PromptMCPopupController : PromptBasePopupController {
 	
 		if ( _currentPromptItem.feedbackStyle == "Highlight Correct Answer" ) {
 			
-			int number = _options.FindIndex (x => x.text == answer);
+			int correctAnswerIndex = _options.FindIndex (x => x.text == answer);
 
 			// Disabling colliders stops further clicks on options once the result is shown.
 			foreach ( PromptButtonController button in _buttons) {
@@ -113,15 +113,15 @@ public class PromptMCPopupController : PromptBasePopupController {
 
 			// _isCorrect is true only when the highlighted index matches the index of the correct
 			// answer.
-			_isCorrect = number == _highlightedAnswerNumber;
+			_isCorrect = correctAnswerIndex == _highlightedAnswerNumber;
 
 			if (!_isCorrect) {
 				_buttons [_highlightedAnswerNumber].button.defaultColor = Color.red;
 				_buttons [_highlightedAnswerNumber].OffSprite.gameObject.SetActive (true);
 			}
 
-			_buttons [number].button.defaultColor = Color.green;
-			_buttons [number].OnSprite.gameObject.SetActive (true);
+			_buttons [correctAnswerIndex].button.defaultColor = Color.green;
+			_buttons [correctAnswerIndex].OnSprite.gameObject.SetActive (true);
 
 		} else {
 			// In other feedback styles, the chosen label is compared with feedbackIs, ignoring

@@ -216,9 +216,9 @@ public class PromptManager : MonoBehaviour
 			}
 
 			// Iterates over a copy because removing from the list being enumerated would throw.
-			List<string> temp = new List<string>();
-			temp.AddRange(splittedAnswers);
-			foreach (string item in temp)
+			List<string> answersCopy = new List<string>();
+			answersCopy.AddRange(splittedAnswers);
+			foreach (string item in answersCopy)
 			{
 				if (item == string.Empty)
 				{
@@ -491,10 +491,9 @@ public class PromptManager : MonoBehaviour
 				List<string> splittedPositions = promptItem.position.Split(',').ToList();
 				foreach (var pos in splittedPositions)
 				{
-					var pIt = pos;
 					if (promptItem.position.ToLower() != "All".ToLower() &&
 					    !_playerPositionAcronymDictionary.Values.Any(x =>
-					        x.ToLower().Contains(pIt.Trim().ToLower())))
+					        x.ToLower().Contains(pos.Trim().ToLower())))
 					{
 						isDataCorrect = false;
 					}
@@ -536,10 +535,10 @@ public class PromptManager : MonoBehaviour
 		{
 			_promptItems.Clear();
 			var jsonData = JsonMapper.ToObject<JsonData[]>(_consistanceResponse);
-			var lastUpdateDateJsonData = jsonData.ToList();
+			var jsonDataList = jsonData.ToList();
 
 			Debug.LogWarning("Data loaded from local starage");
-			GetPromptItemsFromJson(lastUpdateDateJsonData);
+			GetPromptItemsFromJson(jsonDataList);
 		}
 	}
 
@@ -555,9 +554,9 @@ public class PromptManager : MonoBehaviour
 			// Stored data that is no JSON array is replaced by the built-in set, as invalid data is.
 			jsonData = JsonMapper.ToObject<JsonData[]>(_consistanceResponse);
 		}
-		var lastUpdateDateJsonData = jsonData.ToList();
+		var jsonDataList = jsonData.ToList();
 
-		GetPromptItemsFromJson(lastUpdateDateJsonData);
+		GetPromptItemsFromJson(jsonDataList);
 	}
 
 

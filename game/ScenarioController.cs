@@ -33,10 +33,9 @@ public class ScenarioController : MonoBehaviour
 	public ScenarioData GenerateScenario( PlayerPosition playerPosition )
 	{
 		ScenarioCode[] applicableScenarios = _playerScenarioList [playerPosition];
-		int arrayCount = applicableScenarios.Length;
 		// The int overload of Random.Range excludes the maximum, so the index stays within the
 		// array.
-		int randomArrayIndex = UnityEngine.Random.Range (0, arrayCount);
+		int randomArrayIndex = UnityEngine.Random.Range (0, applicableScenarios.Length);
 		ScenarioCode selectedScenarioCode = applicableScenarios [randomArrayIndex];
 
 		return GenerateScenario (playerPosition, selectedScenarioCode);
@@ -450,18 +449,18 @@ public class ScenarioController : MonoBehaviour
 	{
 		string chosenSettingCode = selectedScenario.SettingCode;
 		// Throws if SettingCode is null, and also if it is an empty string.
-		string splitString = chosenSettingCode.Substring (1);
+		string chosenHeightText = chosenSettingCode.Substring (1);
 		float chosenHeight = 1.0f;
 		// When parsing fails, TryParse sets the out value to 0, so the 1.0 start value is
 		// overwritten; an unparsable code counts as height 0.
-		float.TryParse (splitString, out chosenHeight);
+		float.TryParse (chosenHeightText, out chosenHeight);
 
 		for (int i = 0; i < selectedScenario.ApplicableSettingCodes.Length; ++i) 
 		{
 			string thisSettingCode = selectedScenario.ApplicableSettingCodes [i];
-			string thisSubstring = thisSettingCode.Substring (1);
+			string thisHeightText = thisSettingCode.Substring (1);
 			float thisHeight = 1.0f;
-			float.TryParse (thisSubstring, out thisHeight);
+			float.TryParse (thisHeightText, out thisHeight);
 
 			// The strict greater than keeps the current code on ties.
 			if( thisHeight > chosenHeight )

@@ -85,8 +85,8 @@ public class SelectorController : MonoBehaviour {
 
         Debug.Log(_selectedOptionIndex);
 
-        foreach ( string s in OptionNames) { 
-            Debug.Log ( s );
+        foreach ( string optionName in OptionNames) { 
+            Debug.Log ( optionName );
         }
 
         // An empty OptionNames array also falls through to the prompts display.

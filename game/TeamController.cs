@@ -117,14 +117,14 @@ public class TeamController : MonoBehaviour {
 		GameObject playerPrefab = null;
 		if(AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender == Gender.Male) {
 			playerPrefab = MalePlayerPrefab;
-			_netHeight = 2.43f;
-			_maximumAllowedHitPointHeight = 3.35f;
+			_netHeight = BelvaZoCommon.kNetHeightForMen;
+			_maximumAllowedHitPointHeight = BelvaZoCommon.kMaximumAllowedHitPointHeightForMen;
 		} else {
 			playerPrefab = FemalePlayerPrefab;
-			_netHeight = 2.24f;
-			_maximumAllowedHitPointHeight = 3f;
+			_netHeight = BelvaZoCommon.kNetHeightForWomen;
+			_maximumAllowedHitPointHeight = BelvaZoCommon.kMaximumAllowedHitPointHeightForWomen;
 		}
-		_jumpSetStartPointMaximumHeight = _netHeight + 0.3048f;
+		_jumpSetStartPointMaximumHeight = _netHeight + BelvaZoCommon.kJumpSetStartPointMaximumHeightFromNetInFeet * BelvaZoCommon.kFeetToMeter;
 
 		Quaternion rotation = Quaternion.Euler(0, 90, 0);
 		if(CourtSide == 2) {
@@ -343,7 +343,7 @@ public class TeamController : MonoBehaviour {
 		}
 
 		// 2. compute the target set height
-		float targetHeightForSetFromNet = _netHeight + _setTrajectoryHeightFromNetInFeet * 0.3048f; // net height + 12" or 24"
+		float targetHeightForSetFromNet = _netHeight + _setTrajectoryHeightFromNetInFeet * BelvaZoCommon.kFeetToMeter; // net height + 12" or 24"
 		float setEndPositionDy = _netHeight + 0.1524f; // net height + 6"
 		// A high jump-set start would otherwise leave the hit point below where the set leaves the
 		// hands.
@@ -412,7 +412,7 @@ public class TeamController : MonoBehaviour {
 
 		// 5. update start and end positions
 		ballPositionData.PassStartPosition = passerPosition + (right * passBallOffset.x) + Vector3.up * passBallOffset.y + (forward * passBallOffset.z);
-		ballPositionData.PassHeight = 0.3048f; // 1 ft
+		ballPositionData.PassHeight = BelvaZoCommon.kPassTrajectoryHeightInFeet * BelvaZoCommon.kFeetToMeter; // 1 ft
 
 		ballPositionData.SetStartPosition = setterPosition + (right * setBallOffset.x) + Vector3.up * setStartPositionDy + (forward * setBallOffset.z);
 		ballPositionData.SetHeight = setHeight;
@@ -445,7 +445,7 @@ public class TeamController : MonoBehaviour {
 	public void GetPlayerSpecificTimesForScenario() {
 		if(CurrentRole == TeamRole.Offensive) {
 			// The passer's reach time is fixed rather than read from its agent.
-			_timeToReachForBallInPass = 0.9f;
+			_timeToReachForBallInPass = PlayerAgent.kTimeToReachForBallInPass;
 			_timeToReachForBallInSet = _setter.Agent.TimeToReachForBallInSet;
 			_timeToReachForBallInHit = _hitter.Agent.TimeToReachForBallInHit;
 			
@@ -459,16 +459,16 @@ public class TeamController : MonoBehaviour {
 			float shiftAwayDistance = 2.5f;
 			switch(_hitType) {
 			case HitType.Attack:
-				shiftAwayDistance = 2.5f;
+				shiftAwayDistance = BelvaZoCommon.kHitLocomotionForwardDistance;
 				break;
 			case HitType.OneHandedTip:
-				shiftAwayDistance = 2.5f;
+				shiftAwayDistance = BelvaZoCommon.kOneHandedTipHitLocomotionForwardDistance;
 				break;
 			case HitType.TwoHandedTip:
-				shiftAwayDistance = 2.5f;
+				shiftAwayDistance = BelvaZoCommon.kTwoHandedTipHitLocomotionForwardDistance;
 				break;
 			case HitType.RollShot:
-				shiftAwayDistance = 2.5f;
+				shiftAwayDistance = BelvaZoCommon.kRollHitLocomotionForwardDistance;
 				break;
 			}
 			// The hitter's run ends 2.5 units back from the final position, so the approach is
@@ -500,15 +500,15 @@ public class TeamController : MonoBehaviour {
 			// one by gender.
 			if((_hitType == HitType.OneHandedTip || _hitType == HitType.TwoHandedTip) && (_setTrajectoryHeightFromNetInFeet < 3f)) {
 				if(AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender == Gender.Male) {
-					jumpHeight = 0.4f;
+					jumpHeight = BelvaZoCommon.kMinimumBlockJumpHeightForMen;
 				} else {
-					jumpHeight = 0f;
+					jumpHeight = BelvaZoCommon.kMinimumBlockJumpHeightForWomen;
 				}
 			} else {
 				if(AppController.GetSharedInstance().GameSettings.AvatarSettings.Gender == Gender.Male) {
-					jumpHeight = UnityEngine.Random.Range(0.4f, 0.7f);
+					jumpHeight = UnityEngine.Random.Range(BelvaZoCommon.kMinimumBlockJumpHeightForMen, BelvaZoCommon.kMaximumBlockJumpHeightForMen);
 				} else {
-					jumpHeight = UnityEngine.Random.Range(0f, 0.4f);
+					jumpHeight = UnityEngine.Random.Range(BelvaZoCommon.kMinimumBlockJumpHeightForWomen, BelvaZoCommon.kMaximumBlockJumpHeightForWomen);
 				}
 			}
 
@@ -537,7 +537,7 @@ public class TeamController : MonoBehaviour {
 				// opposite to where its final position lies from its start, and uses the matching
 				// approach block animation.
 				if(_hitterCode != HitterCode.MiddleFront) {
-					float shiftDistance = 1.8f;
+					float shiftDistance = BelvaZoCommon.kBlockLocomotionSideDistance;
 					if(finalPositionNormalized.x > initialPositionNormalized.x) {
 						_players[middleFrontPlayerRole].Agent.BlockType = BlockType.BlockWithApproachRight;
 						updatedFinalPosition = finalPosition + _courtHelper.GetLeftDiretion(CourtSide) * shiftDistance;
@@ -690,7 +690,7 @@ public class TeamController : MonoBehaviour {
 		yield return PausableWaitManager.NewPausableWait().WaitForSeconds(_timeToCompleteLocomotionForSetter);
 
 		_passer.DoOffensivePass();
-		yield return PausableWaitManager.NewPausableWait().WaitForSeconds(1.667f);
+		yield return PausableWaitManager.NewPausableWait().WaitForSeconds(PlayerAgent.kPassDuration);
 
 		// The passer waits for the pass animation before moving on.
 		_passer.MoveTo(_finalPlayerPositions[_passer.Role]);
@@ -872,18 +872,18 @@ public class TeamController : MonoBehaviour {
 		float distanceX = Mathf.Abs(distanceVector.x);
 		float distanceZ = Mathf.Abs(distanceVector.z);
 		
-		float speedX = 2f;
-		if(distanceX > 4f) {
-			speedX = 4f;
-		} else if(distanceX > 2f) {
-			speedX = 3f;
+		float speedX = BelvaZoCommon.kLocomotionSpeedStage1;
+		if(distanceX > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage2) {
+			speedX = BelvaZoCommon.kLocomotionSpeedStage3;
+		} else if(distanceX > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage1) {
+			speedX = BelvaZoCommon.kLocomotionSpeedStage2;
 		}
 		
-		float speedZ = 2f;
-		if(distanceZ > 4f) {
-			speedZ = 4f;
-		} else if(distanceZ > 2f) {
-			speedZ = 3f;
+		float speedZ = BelvaZoCommon.kLocomotionSpeedStage1;
+		if(distanceZ > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage2) {
+			speedZ = BelvaZoCommon.kLocomotionSpeedStage3;
+		} else if(distanceZ > BelvaZoCommon.kMaxDistanceForLocomotionSpeedStage1) {
+			speedZ = BelvaZoCommon.kLocomotionSpeedStage2;
 		}
 		
 		float timeToMoveAlongX = distanceX / speedX;

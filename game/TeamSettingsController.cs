@@ -254,10 +254,10 @@ public class TeamSettingsController : MonoBehaviour {
 	}
 	
 	private void UpdateShirtColorPicker(float sliderValue){
-		UITexture texture = (UITexture)ShirtColorTriangleGameObject.GetComponent("UITexture");
+		UITexture triangleTexture = (UITexture)ShirtColorTriangleGameObject.GetComponent("UITexture");
 		Vector3 JeyrseyDressColor = PlayerShaderHelper.GetDressColorFromValue(sliderValue);
 		Color JerseyColor = new Color(JeyrseyDressColor.x,JeyrseyDressColor.y,JeyrseyDressColor.z);
-		texture.material.SetColor("_FillColor",JerseyColor);
+		triangleTexture.material.SetColor("_FillColor",JerseyColor);
 		// Rebuilds the panel's draw calls so the triangle swatch picks up the new fill colour
 		// straight away.
 		SettingsPanel.FillAllDrawCalls();
@@ -270,10 +270,10 @@ public class TeamSettingsController : MonoBehaviour {
 	}
 	
 	private void UpdateShortsColorPicker(float sliderValue){
-		UITexture texture = (UITexture)ShortsColorTriangleGameObject.GetComponent("UITexture");
+		UITexture triangleTexture = (UITexture)ShortsColorTriangleGameObject.GetComponent("UITexture");
 		Vector3 ShorttDressColor = PlayerShaderHelper.GetDressColorFromValue(sliderValue);
 		Color ShortColor = new Color(ShorttDressColor.x,ShorttDressColor.y,ShorttDressColor.z);
-		texture.material.SetColor("_FillColor",ShortColor);
+		triangleTexture.material.SetColor("_FillColor",ShortColor);
 		SettingsPanel.FillAllDrawCalls();
 		
 		if(_shouldTrack){

@@ -110,10 +110,10 @@ public class TrajectoryHelper : MonoBehaviour{
 	/// </summary>
 	public TrajectoryData GetTrajectoryData(Vector3 startPosition, Vector3 endPosition, float trajectoryHeight){
 		Vector3 diff = endPosition - startPosition;
-		float zDiff = Mathf.Abs(diff.y);
+		float heightDifference = Mathf.Abs(diff.y);
 		diff.y = 0.0f;
 		float z = diff.magnitude;
-		float yMax = zDiff + trajectoryHeight;
+		float yMax = heightDifference + trajectoryHeight;
 		
 		float newGravity = 0.0f;
 		
@@ -147,21 +147,21 @@ public class TrajectoryHelper : MonoBehaviour{
 		// sqrt(2*g*yMax).
 		float initialVelocity = Mathf.Sqrt(2.0f * kGravity * yMax) / sinTrajectoryAngle;
 		
-		float time2 = 2.0f * initialVelocity * sinTrajectoryAngle / kGravity;
+		float flightTime = 2.0f * initialVelocity * sinTrajectoryAngle / kGravity;
 		
-		float distanceCovered = initialVelocity * time2 * cosTrajectoryAngle;
+		float distanceCovered = initialVelocity * flightTime * cosTrajectoryAngle;
 		
 		// The symmetric flight time covers a ground distance that need not equal z; scaling time
 		// by z/distanceCovered makes the ball arrive over the target horizontal distance, at the
 		// cost of exact physics.
 		float adjustmentFactor = z / distanceCovered;
 		
-		time2 *= adjustmentFactor;
+		flightTime *= adjustmentFactor;
 		
 		TrajectoryData trajectoryData = new TrajectoryData();
 		trajectoryData.StartPosition = startPosition;
 		trajectoryData.EndPosition = endPosition;
-		trajectoryData.FlightTime = time2;
+		trajectoryData.FlightTime = flightTime;
 		trajectoryData.InitialVelocity = initialVelocity;
 		trajectoryData.TrajectoryAngle = trajectoryAngle;
 		trajectoryData.IsParabolic = true;
@@ -196,9 +196,7 @@ public class TrajectoryHelper : MonoBehaviour{
 		// the flight time computed above.
 		float yPos = trajectoryData.InitialVelocity * timeToUse * si - 5.0f * timeToUse * timeToUse;
 		
-		Vector3 point = startPosition + diff * dis + Vector3.up * yPos;
-		
-		return point;
+		return startPosition + diff * dis + Vector3.up * yPos;
 	}
 	
 	/// <summary>
@@ -258,23 +256,23 @@ public class TrajectoryHelper : MonoBehaviour{
 		
 		float distToNet = angleOfElevation.magnitude;
 		
-		float netHeight2 = posWhereBallHitsNet.y;
+		float netCrossingHeight = posWhereBallHitsNet.y;
 		
-		float m_tan = (netHeight2 - ballReceivingPosition.y) / distToNet;
+		float elevationSlope = (netCrossingHeight - ballReceivingPosition.y) / distToNet;
 		
 		float distToAttack = angleOfDepression.magnitude;
 		
 		// Extends the straight line from the receiver over the net top back to the attacker's
 		// distance; the hit is raised to that height but never lowered.
-		float z = m_tan * (distToAttack - distToNet) + netHeight2;
+		float requiredHeight = elevationSlope * (distToAttack - distToNet) + netCrossingHeight;
 		
-		float bounceHeight = hitStartPosition.y;
+		float heightToClearNet = hitStartPosition.y;
 		
-		if(bounceHeight < z){
-			bounceHeight = z;
+		if(heightToClearNet < requiredHeight){
+			heightToClearNet = requiredHeight;
 		}
 		
-		return bounceHeight;
+		return heightToClearNet;
 	}
 	
 	private float GetMinimumHeightToClearNetForTipShot(float netHeight, Vector3 hitStartPosition, Vector3 ballReceivingPosition){
@@ -312,17 +310,17 @@ public class TrajectoryHelper : MonoBehaviour{
 		
 		float a = netTopHeight / (b * distToBallReceivingPos);
 		
-		float z = a * (distToTip - b) * (distToTip - distToBallReceivingPos);
+		float requiredHeight = a * (distToTip - b) * (distToTip - distToBallReceivingPos);
 		
-		z += ballReceivingPosition.y;
+		requiredHeight += ballReceivingPosition.y;
 		
-		float bounceHeight = hitStartPosition.y;
+		float heightToClearNet = hitStartPosition.y;
 		
-		if(bounceHeight < z){
-			bounceHeight = z;
+		if(heightToClearNet < requiredHeight){
+			heightToClearNet = requiredHeight;
 		}
 		
-		return bounceHeight;
+		return heightToClearNet;
 	}
 
 	private float GetMinimumHeightToClearNetForRollShot(float netHeight, Vector3 hitStartPosition, Vector3 ballReceivingPosition){
@@ -359,11 +357,11 @@ public class TrajectoryHelper : MonoBehaviour{
 		
 		float a = netTopHeight / (b * distToEndPos);
 		
-		float z = a * (distToTip - b) * (distToTip - distToEndPos);
+		float requiredHeight = a * (distToTip - b) * (distToTip - distToEndPos);
 
-		z += ballReceivingPosition.y;
+		requiredHeight += ballReceivingPosition.y;
 
-		return z;
+		return requiredHeight;
 	}
 	
 	public Vector3 GetBallLandingPosition(HitType hitType, float netHeight, Vector3 hitStartPosition, Vector3 ballReceivingPosition){

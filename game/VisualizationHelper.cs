@@ -333,9 +333,9 @@ public class VisualizationHelper : MonoBehaviour
 		meshDetails.Normals = new Vector3[TrajectoryResolution * TrajectorySmoothness];
 		meshDetails.Triangles = new int[(TrajectoryResolution - 1) * (TrajectorySmoothness - 1) * 6];
 
-		Vector3 _normal = Vector3.up;
-		Vector3 _tangent = Vector3.right;
-		Vector3 _binormal = Vector3.forward;
+		Vector3 pathDirection = Vector3.up;
+		Vector3 tangent = Vector3.right;
+		Vector3 binormal = Vector3.forward;
 
 		for (int j = 0; j < TrajectoryResolution; j++)
 		{
@@ -373,18 +373,18 @@ public class VisualizationHelper : MonoBehaviour
 					nextPoint = Vector3.Lerp(trajectoryData.StartPosition, trajectoryData.EndPosition, (nextPercent * trajectoryFactorToGenerateMesh));
 				}
 
-				// The travel direction is stored in _normal and acts as the tube axis; the ring
-				// lies in the plane spanned by _tangent and _binormal.
-				_normal = nextPoint - point;
-				_normal.Normalize ();
+				// The travel direction acts as the tube axis; the ring lies in the plane spanned by
+				// the tangent and the binormal.
+				pathDirection = nextPoint - point;
+				pathDirection.Normalize ();
 					
 				// A vertical segment makes this cross product zero, and normalizing a zero vector
 				// gives zero, so the ring collapses.
-				_tangent = Vector3.Cross (_normal, Vector3.up);
-				_tangent.Normalize ();
+				tangent = Vector3.Cross (pathDirection, Vector3.up);
+				tangent.Normalize ();
 
-				_binormal = Vector3.Cross (_normal, _tangent);
-				_binormal.Normalize ();
+				binormal = Vector3.Cross (pathDirection, tangent);
+				binormal.Normalize ();
 			}
 
 			for (int i = 0; i < TrajectorySmoothness; i++)
@@ -397,7 +397,7 @@ public class VisualizationHelper : MonoBehaviour
 				float z = TrajectoryThickness * Mathf.Sin(percentSmoothness * 2 * Mathf.PI);
 
 				int index = j * TrajectorySmoothness + i;
-				Vector3 vert = point + _tangent * x + _binormal * z;
+				Vector3 vert = point + tangent * x + binormal * z;
 				meshDetails.Vertices[index] = vert;
 				// Normals point radially out from the ring centre, so the tube is lit as a
 				// cylinder.
